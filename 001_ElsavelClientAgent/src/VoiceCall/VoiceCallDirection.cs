@@ -1,0 +1,11 @@
+namespace Elsavel.Client.Agent.VoiceCall
+{
+ /// <summary>
+ /// Incoming is 0, the default of an unset field; Outgoing is 1.
+ /// </summary>
+ enum VoiceCallDirection
+ {
+  Incoming,
+  Outgoing
+ }
+}
