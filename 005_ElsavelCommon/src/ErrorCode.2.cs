@@ -109,6 +109,7 @@ namespace Elsavel.Common
         TerminalNotAvailable = 55102,
         NoOutgoingLineAvailable = 55104,
         ServerIsNotAvailable = 56021,
+        NotConnectedToServer = 56022,
         FormatError = 57000,
         ProtocolError = 57001,
         SizeOverflow = 57002,

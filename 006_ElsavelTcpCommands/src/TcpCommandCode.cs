@@ -47,6 +47,31 @@ namespace Elsavel.Tcp.Commands {
         RefreshCallTrackingSettings = 0xE001,
         AppLogRequest = 0xE002,
         CustomRequest=0xE003,
-        CustomNotification=0xE004
+        CustomNotification=0xE004,
+
+        /// <summary>
+        /// The agent's names for the codes above, and the codes only the agent's channel uses.
+        /// </summary>
+        sendMessageToElsavelAgent = SendMsg,
+        ackMsgToElsavelAgent = 2,
+        keepAliveRequest = CSRHeartBeat,
+        keepAliveResponse = 0xC006,
+        ackOpenNotificationProcessor = CSRSetConnectionId,
+        NotifySessionRenewal = 0xC016,
+        onChatSessionOpenned = ChatOpenSession,
+        onChatSessionMessageReceived = ChatAddMessage,
+        onChatSessionJoinned = ChatJoinActiveSession,
+        onChatSessionLeaved = ChatLeaveSession,
+        notifyQueueStatusUpdate = QueueStatusUpdate,
+        notifyCallTransferStarted = CallTransferStarted,
+        notifyCallTransferCompleted = CallTransferCompleted,
+        notifyCallerHungUp = CallerHungUp,
+        notifyUserInitiatedCallDialoutStarted = DialoutStarted,
+        notifyUserInitiatedCallDialoutCompleted = DialoutCompleted,
+        notifyServerInitiatedCallDialoutStarted = ServerInitiatedDialoutStarted,
+        notifyServerInitiatedCallDialoutCompleted = ServerInitiatedDialoutCompleted,
+        OutboundEmailAssigned = NotifyEmailAssignment,
+        appLogRequest = AppLogRequest,
+        AgentCustomRequest = CustomRequest
     }
 }

@@ -7,5 +7,6 @@ namespace Elsavel.Tcp.Commands {
         Request = 0,
         Response = Request + 1,
         Notification = Response + 1,
+        request = Request,
     }
 }

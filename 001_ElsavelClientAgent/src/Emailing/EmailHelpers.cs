@@ -171,7 +171,7 @@ namespace Elsavel.Client.Agent.Emailing
             if (c == null)
                 return null;
 
-            if (c.Parameters != null && c.Parameters.TryGetValue("name", out var val))
+            if (c.Parameters != null && c.Parameters.TryGetValue("name", out string val))
                 return val;
 
             return "noname." + (c.MediaSubtype ?? "dat");

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Elsavel.Client.Common.Localization;
 
 namespace Elsavel.Client.Common.UserControls.IM
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Elsavel.Client.Common.Localization;
 
 namespace Elsavel.Client.Common.UserControls.IM
 {

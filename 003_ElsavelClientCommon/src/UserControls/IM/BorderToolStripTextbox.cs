@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Elsavel.Client.Common.Localization;
 
 namespace Elsavel.Client.Common.UserControls.IM
 {

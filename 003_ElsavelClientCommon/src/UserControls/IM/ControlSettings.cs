@@ -87,12 +87,13 @@ namespace Elsavel.Client.Common.UserControls.IM
 
             #region ImageList setup
             // White pixels in the 7x7 images are drawn as transparent.
+            // The stream is set last: Mono empties the list when ColorDepth changes after it.
             ImageList = new ImageList
             {
-                ImageStream = (ImageListStreamer)resources.GetObject("imageList.ImageStream"),
                 TransparentColor = Color.White,
                 ColorDepth = ColorDepth.Depth24Bit,
-                ImageSize = new Size(7, 7)
+                ImageSize = new Size(7, 7),
+                ImageStream = (ImageListStreamer)resources.GetObject("imageList.ImageStream")
             };
 
             ImageList.Images.SetKeyName(0, "up_down_disabled.png");
@@ -223,7 +224,7 @@ namespace Elsavel.Client.Common.UserControls.IM
         /// <summary>
         /// Returns a new StringFormat each call; the caller owns and disposes it.
         /// </summary>
-        public static StringFormat CreateStringFormat(IStringFormatedControl ctrl)
+        public static StringFormat CreateStringFormat(this IStringFormatedControl ctrl)
         {
             StringFormat format = StringFormatForAlignment(ctrl.TextAlign);
 

@@ -5,10 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Language;
-using Elsavel.Client.Common.Controllers;
-using Elsavel.Client.Common.Server;
-using Elsavel.Server.Common;
 #endregion
 
 namespace Elsavel.Client.Common.UserControls.IM

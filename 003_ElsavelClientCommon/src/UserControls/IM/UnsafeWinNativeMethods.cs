@@ -20,6 +20,12 @@ namespace Elsavel.Client.Common.UserControls.IM
         public const int WM_PAINT = 0xF;
         #endregion
 
+        /// <summary>
+        /// The user32 calls exist only on Windows; under Mono elsewhere the frame is left as the
+        /// toolkit draws it.
+        /// </summary>
+        private static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
         #region From Win Class section
 
         [DllImport("User32.dll", CharSet = CharSet.Auto, ExactSpelling = true)]
@@ -103,7 +109,7 @@ namespace Elsavel.Client.Common.UserControls.IM
         public static bool NcPaint(Message message, Color color, float borderWidth, int width, int height)
         {
             // Any other message returns false so the caller passes it on to normal processing.
-            if (message.Msg != UnsafeWinNativeMethods.WM_NCPAINT) return false;
+            if (message.Msg != UnsafeWinNativeMethods.WM_NCPAINT || !IsWindows) return false;
 
             int halfBorderWidth = (int)borderWidth;
 
@@ -154,6 +160,7 @@ namespace Elsavel.Client.Common.UserControls.IM
 
         public static void InvalidateNonClient(this Control control)
         {
+            if (!IsWindows) return;
             // Frame forces WM_NCPAINT and UpdateNow paints at once, so border drawing such as
             // NcPaint runs before this returns.
             UnsafeWinNativeMethods.RedrawWindow(
