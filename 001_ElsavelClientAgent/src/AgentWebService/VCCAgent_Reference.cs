@@ -602,7 +602,7 @@ namespace Elsavel.Client.Agent.AgentWebService {
         
         public bool WSMethodsExecStatsCapturingEnabled { get; set; }
 
-        protected object[] Invoke(string methodName, object[] parameters)
+        protected new object[] Invoke(string methodName, object[] parameters)
         { 
             if (!WSMethodsExecStatsCapturingEnabled)
                 return base.Invoke(methodName, parameters);

@@ -1,0 +1,15 @@
+namespace Elsavel.Client.Agent.AgentWebService {
+    
+    
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://elsavel.com/vccagent/")]
+    public enum CallTransferMode {
+        
+        Blind,
+        Unsupervised,
+        ControlledStart,
+        ControlledComplete,
+        ControlledAbort,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Elsavel.Client.Agent.AgentWebService {
+    
+    
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://elsavel.com/vccagent/")]
+    public enum MailAction {
+        
+        New,
+        Reply,
+        ReplyAll,
+        Forward,
+    }
+}
