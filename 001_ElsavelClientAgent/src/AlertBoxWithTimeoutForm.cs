@@ -4,7 +4,7 @@ using Elsavel.Client.Common.UserControls.IM;
 
 namespace Elsavel.Client.Agent
 {
-    public class AlertBoxWithTimeoutForm : Elsavel.Client.Common.LocalizableForm
+    public class AlertBoxWithTimeoutForm : LocalizableForm
     {
         /// <summary>
         /// Private: instances are made only through Show.

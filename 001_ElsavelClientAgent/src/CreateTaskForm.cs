@@ -4,16 +4,14 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Elsavel.Common;
-using Elsavel.Common.UI;
-using Elsavel.Client.Common.Utility;
-using Elsavel.Client.Common.UI;
-using Elsavel.Client.Common.UI.Utility;
 using Elsavel.Client.Common.UserControls.IM;
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.Emailing;
 using System.IO;
 using MimeKit;
 using Elsavel.Client.Agent.Services;
+using ErrorCode = Elsavel.Common.ErrorCode;
+using NameValuePair = Elsavel.Common.NameValuePair;
 
 namespace Elsavel.Client.Agent
 {
@@ -593,7 +591,7 @@ namespace Elsavel.Client.Agent
 			try
 			{
 				// trigger viewing of attachment
-				EmailHelpers.ShowAttachment((sender as ToolStripItem).Tag as MimePart, viaProcess: true);
+				EmailHelpers.ShowAttachment((sender as ToolStripItem).Tag as MimePart, bringToTop: true);
 			}
 			catch (Exception ex)
 			{

@@ -12,6 +12,7 @@ using Elsavel.Client.Common.Renderer.Office2007;
 using Elsavel.Common;
 
 using ImColors = Elsavel.Client.Common.UserControls.IM.IMColors;
+using ErrorCode = Elsavel.Common.ErrorCode;
 
 namespace Elsavel.Client.Agent
 {

@@ -10,7 +10,6 @@ using Elsavel.Client.Common.UserControls.IM;
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.Services;
 
-using Elsavel.Client.UI;
 
 namespace Elsavel.Client.Agent
 {

@@ -10,49 +10,25 @@ using System.Web.Services.Protocols;
 
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.VoiceCall;
-using Elsavel.Client.Agent.MessagingCall;
-using Elsavel.Client.Agent.NonVoiceInteraction;
 
 using Elsavel.Client.Agent.DTOs;
 
 using Elsavel.Common;
 using Elsavel.Client.Common;
-using Elsavel.Client.Common.UserControls.CallControl;
-using Elsavel.Client.Common.UserControls.CallControl.DTOs;
-using Elsavel.Client.Common.Utilities;
-using Elsavel.Client.Common.WebApiAdapter;
 
-using Elsavel.Client.Agent.Utilities;
 using System.Web.Services.Protocols;
-using SubscriptionType = Elsavel.Client.Agent.AgentWebService.SubscriptionType;
 using ErrorCode = Elsavel.Common.ErrorCode;
 using ServiceErrorCode = Elsavel.Client.Agent.AgentWebService.ErrorCode;
-using Elsavel.Client.Agent.AlertMessage;
-using Elsavel.Client.Common.AlwaysConnectedChat;
 using System.ServiceModel;
 using System.Runtime.Remoting.Contexts;
-using Elsavel.Client.Agent.VoiceCall.ChatbotCall;
 using Elsavel.Client.Agent.VoiceCall;
-using Elsavel.Client.Common.UserControls.CallControl;
 using System.Net.Http;
-using Elsavel.Client.Common.WebApiAdapter;
 using Newtonsoft.Json;
-using Elsavel.Client.Common.UserControls.CallControl.DTOs;
-using Elsavel.Client.Agent.PopUpMessagingMissedConversationsDialog;
-using Elsavel.Client.Agent.PopUpMessagingMissedConversationItem;
 using System.Resources;
 using System.Web.UI.WebControls;
-using Elsavel.Client.Agent.VoiceCall.WarmTransferCalls;
-using Elsavel.Client.Common.UserControls.CallControl.DTOs;
 using Elsavel.Client.Agent.DTOs;
 using System.Collections;
-using Elsavel.Client.Common.WollMux;
-using Elsavel.Client.Agent.MCMFiltering;
-using Elsavel.Client.Common.PseudoClosing;
-using Elsavel.Client.Agent.PseudoClosing;
 using System.ServiceModel;
-using Elsavel.WCF.Contract.DTOs.Enums;
-using Elsavel.WCF.Contract.MonitoringServices.NCALServices.NCALDTOs;
 
 namespace Elsavel.Client.Agent;
 

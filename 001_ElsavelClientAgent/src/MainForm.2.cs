@@ -13,26 +13,17 @@ using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml;
 using Elsavel.Client.Agent.AgentWebService;
-using Elsavel.Client.Agent.Compression;
-using Elsavel.Client.Agent.Email;
-using Elsavel.Client.Agent.EventMonitor;
 using Elsavel.Client.Agent.HotKeys;
 using Elsavel.Client.Agent.Managers;
-using Elsavel.Client.Agent.Notes;
-using Elsavel.Client.Agent.Octopus;
-using Elsavel.Client.Agent.Packages;
-using Elsavel.Client.Agent.Screenshots;
 using Elsavel.Client.Agent.Services;
 using Elsavel.Client.Agent.Settings;
 using Elsavel.Client.Agent.Tapi;
-using Elsavel.Client.Agent.Util;
 using Elsavel.Client.Agent.VoiceCall;
 using Elsavel.Client.Common.Controls;
 using Elsavel.Client.Common.UserControls.IM;
 using Elsavel.Common;
-using Elsavel.Tcp.Services.HouseKeeping;
-using Elsavel.Utils.Common.Svc;
-using static Elsavel.Utils.Common.Svc.ClientPerformanceServiceExtensions;
+using ErrorCode = Elsavel.Common.ErrorCode;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 using TimeTrackingPeriod = Elsavel.Client.Agent.Services.TimeTrackingPeriod;
 
 namespace Elsavel.Client.Agent
@@ -773,7 +764,7 @@ namespace Elsavel.Client.Agent
 
         #region Communication with server
 
-        private void setInCallStatus(CallTransferStatus newState, byte availability, string changeReason, bool sendReason)
+        private void setInCallStatus(CallTransferStatus newState, byte availability, string changeReason, bool sendReason = true)
         {
             CallTransferStatus oldStatus = _currentInCallStatus;
             byte oldAvailability = _currentAvailability;

@@ -9,15 +9,8 @@ using System.Windows.Forms;
 using MimeKit;
 
 using Elsavel.Client.Common.Controls;
-using Elsavel.Client.Common.Forms;
 using Elsavel.Common;
-using Elsavel.Common.Diagnostics;
-using Elsavel.Common.Forms;
-using Elsavel.Client.Agent.ChatSession;
-using Elsavel.Common.Media;
 using Elsavel.Client.Agent.VoiceCall;
-using Microsoft.Web.WebView2.WinForms;
-using Microsoft.Web.WebView2.Core;
 
 namespace Elsavel.Client.Agent
 {

@@ -13,23 +13,12 @@ using System.Net.Mail;
 using Microsoft.Win32;
 
 using Elsavel.Common;
-using Elsavel.Common.Forms;
-using Elsavel.Common.Camera;
-using Elsavel.Common.Channels;
-using Elsavel.Common.Multimedia;
-using Elsavel.Common.RoutingScript;
-using Elsavel.Common.MQService;
 
 using Elsavel.Tcp;
-using Elsavel.Tcp.Client;
 using Elsavel.Tcp.Commands;
 
 using Elsavel.Client.Agent.Services;
-using Elsavel.Common.EmailMessages;
-using Elsavel.Client.Common.Forms;
-using Elsavel.Client.Common.Utilities;
 using Elsavel.Client.Agent.Forms;
-using Elsavel.Client.Common.FileTransfer;
 using Elsavel.Client.Agent.Tcp;
 
 namespace Elsavel.Client.Agent

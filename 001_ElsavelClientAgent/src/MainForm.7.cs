@@ -9,20 +9,16 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
-using mshtml;
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.DTOs;
 using Elsavel.Client.Agent.Properties;
 using Elsavel.Client.Agent.Services;
-using Elsavel.Client.Agent.ArchiveCallCaptureService;
-using Elsavel.Client.Agent.UserControls;
 using Elsavel.Client.Agent.VoiceCall;
-using Elsavel.Client.Agent.Web;
 using Elsavel.Client.Common.UserControls.IM;
-using Elsavel.Client.Extensions.CallDesk;
-using Elsavel.Client.ScreenRec.Api;
 using Elsavel.Client.ScreenRec.Common;
 using Elsavel.Common;
+using ErrorCode = Elsavel.Common.ErrorCode;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 using Elsavel.Tcp;
 
 namespace Elsavel.Client.Agent

@@ -9,9 +9,7 @@ using System.Windows.Forms;
 
 using Elsavel.Common;
 
-using Message = Elsavel.Tcp.Message;
 using IOPath = System.IO.Path;
-using Elsavel.Common.AgentPerformance;
 using System.Web;
 using System.Linq;
 using System.IO.Compression;

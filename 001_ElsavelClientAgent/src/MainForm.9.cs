@@ -8,41 +8,21 @@ using System.Windows;
 using System.Windows.Forms;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Clipboard = System.Windows.Forms.Clipboard;
-using System.Windows.Interop;
-using Microsoft.Web.WebView2.Core;
-using ScreenRec.Api;
-using ScreenRec.Common;
-using ScreenRec.Wcf.Agents;
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.CustomerJourney;
 using Elsavel.Client.Agent.DTOs;
 using Elsavel.Client.Agent.PhoneBook;
-using Elsavel.Client.Agent.ScreenRecording;
 using Elsavel.Client.Agent.Settings;
-using Elsavel.Client.Agent.ElsavelApiService;
 using Elsavel.Client.Agent.VoiceCall;
 using Elsavel.Common;
+using ErrorCode = Elsavel.Common.ErrorCode;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 using Elsavel.Tcp;
 
 namespace Elsavel.Client.Agent
 {
     internal partial class MainForm : LocalizableForm
     {
-        private CallTransferStatus _currentInCallStatus = CallTransferStatus.None;
-        /// <summary>
-        /// While this is non-null, external activity-change requests are refused.
-        /// </summary>
-        private IncomingVoiceCallInformation _bindingInProgress = null;
-        private EmailViewForm _emailViewer = null;
-        private CustomerJourneyForm _customerJourneyDialog = null;
-
-        private ToolStripMenuItem mnuInCallStatusBusyOther;
-        private ToolStripButton btnClassifyCall;
-        private ToolStripSplitButton btnInCallStatus;
-        private ToolStripMenuItem oamToolStripMenuItem;
-        private ToolStripButton btnCustomerJourney;
-
-        private static readonly IDictionary<string, CheckableItemConfiguration> _checkableButtons = createCheckableButtonsDictionary();
 
         internal ErrorCode PerformResumeScreenActivityRecordingRequest()
         {

@@ -10,32 +10,20 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Elsavel.Common;
+using ErrorCode = Elsavel.Common.ErrorCode;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 using Elsavel.Tcp.Commands;
 using Elsavel.Client.Agent;
 using Elsavel.Client.Agent.Properties;
 using Elsavel.Client.Agent.Managers;
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.DTOs;
-using Elsavel.Client.Agent.DataObjects;
-using Elsavel.Client.Agent.Dialer;
 using Elsavel.Client.Agent.Services;
 using Elsavel.Client.Agent.Tcp;
 using Elsavel.Client.Agent.VoiceCall;
-using Elsavel.Client.Agent.Managers.CobrowseMonitor;
-using Elsavel.Client.Agent.Managers.CobrowseMonitor.Services;
 using Elsavel.Client.Common;
-using Elsavel.Client.Common.Classes;
 using Elsavel.Client.Common.UserControls.IM;
-using Elsavel.Client.Common.WidgetModel;
-using Elsavel.Client.Common.Window;
 using Elsavel.Client.Extensions;
-using Elsavel.Client.Extensions.OutlookExtensions;
-using Elsavel.Client.Extensions.OutlookExtensions.CalendarExtension;
-using Elsavel.Client.Extensions.OutlookExtensions.Configuration;
-using Elsavel.Client.Extensions.OutlookExtensions.Constants;
-using Elsavel.Client.Extensions.OutlookExtensions.Providers;
-using Elsavel.Client.Extensions.OutlookExtensions.Providers.Event;
-using Elsavel.Client.Extensions.OutlookExtensions.WysiHtmlEditor;
 
 namespace Elsavel.Client.Agent
 {

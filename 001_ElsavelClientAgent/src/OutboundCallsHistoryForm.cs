@@ -10,15 +10,10 @@ using System.Text;
 using System.Threading;
 using Elsavel.Client.Common;
 using Elsavel.Common;
-using Elsavel.Common.Enums;
 using Elsavel.Tcp;
 using Elsavel.Client.Common.Controls;
 using Elsavel.Client.Common.UserControls.IM;
 using Microsoft.Win32;
-using Elsavel.Common.DTOs;
-using Elsavel.Client.ScreenRec.Common.DTOs;
-using Elsavel.Client.ScreenRec.Common.Events;
-using Elsavel.Client.Extensions.AppInteraction;
 using Elsavel.Client.Agent.DTOs;
 
 namespace Elsavel.Client.Agent
@@ -254,7 +249,7 @@ namespace Elsavel.Client.Agent
             // 
             // dialoutInfoBindingSource
             // 
-            this.dialoutInfoBindingSource.DataSource = typeof(Elsavel.Client.Agent.DTOs.DialoutInfo);
+            this.dialoutInfoBindingSource.DataSource = typeof(Elsavel.Client.Agent.DTOs.CompletedDialoutInfo);
             // 
             // btnClose
             // 

@@ -5,7 +5,7 @@ namespace Elsavel.Client.Agent
     using System.Windows.Forms;
     using Elsavel.Common;
 
-    public class WebViewBasedSSOForm : SSOForm
+    public partial class WebViewBasedSSOForm : SSOForm
     {
         #region Constructors
 

@@ -21,6 +21,51 @@ namespace Elsavel.Common
         BusyDialingOut = 35,
         BusyOther = 36,
         BusyOnEmail = 37,
-        BusyAfterCallWork = 38
+        BusyAfterCallWork = 38,
+
+        /// <summary>
+        /// The agent's names: where it names one status in several ways they are one value; its
+        /// own states keep to their group's range (not available below 16, available from 19,
+        /// busy from 39).
+        /// </summary>
+        None = NotSet,
+        NotReady = 2,
+        AvailableOnAllInboundStatus = Available,
+        AcceptInternalCallsOnly = AcceptInternalCalls,
+        AvailableOnInternalInboundStatus = AcceptInternalCalls,
+        BusyOnChatting = BusyChatting,
+        InternalChatAvailable = 19,
+        OnCall = BusyOnCall,
+        InCall = BusyOnCall,
+        WrapUp = BusyWrappingUp,
+        Wrapup = BusyWrappingUp,
+        OnWrapUp = BusyWrappingUp,
+        CallWrapup = BusyWrappingUp,
+        BusyOnWrapUp = BusyWrappingUp,
+        OnBreak = BusyOnBreak,
+        UnAvailableOnBreakStatus = BusyOnBreak,
+        OnDialing = BusyDialingOut,
+        BusyOnOther = BusyOther,
+        OtherBusy = BusyOther,
+        OnCustomActivity = BusyOther,
+        OnEmail = BusyOnEmail,
+        AfterCallWork = BusyAfterCallWork,
+        WorkingACW = BusyAfterCallWork,
+        UnAvailableOnAcwStatus = BusyAfterCallWork,
+        OnInternal = 39,
+        TempBusy = 40,
+        OnWrapUpDisposition = 41,
+        Hold = 42,
+        CallOnHold = Hold,
+        VoiceCallOnHold = Hold,
+        Consult = 43,
+        ReverseConsult = 44,
+        Conference = 45,
+        PredictiveIncomingCall = 46,
+        VoiceCallRinging = 47,
+        VoiceCallInitialized = 48,
+        VoiceCallParked = 49,
+        OutboundCallTransferInProgress = 50,
+        BusyRetrievingShortMessages = 51
     }
 }

@@ -16,7 +16,7 @@ namespace Elsavel.Client.Agent.Services
 
 		public static AgentWebService.CallTransferStatus ToWSCallTransferStatus(this Elsavel.Common.CallTransferStatus status)
 		{
-			return (AgentWebService.CallTransferStatus)Enum.Parse(typeof(AgentWebService.CallTransferStatus), status.ToString());
+			return (AgentWebService.CallTransferStatus)(int)status;
 		}
 	}
 }

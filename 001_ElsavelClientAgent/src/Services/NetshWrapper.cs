@@ -10,6 +10,7 @@ namespace Elsavel.Client.Agent.Services
 		private const int MAXWAITMILLIS = 5000;
 		private const string TIMEOUTERROR = "Registration process did not respond in a timely manner.";
 		private const string NETSHTIMEOUTERROR = "Netsh did not respond on time.";
+		public static class UrlRegistrationStatus { public const int value_registerd = 1; }
 
         /// <summary>
         /// UAC-prompting wrapper around the network shell command that will register the provided listenerUrl to

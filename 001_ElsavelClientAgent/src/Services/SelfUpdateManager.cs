@@ -40,11 +40,11 @@ namespace Elsavel.Client.Agent.Services
 
 			switch (updateCheckResponse.InstallMethod)
 			{
-				case Common.CloudWebService.InstallationMethod.DisableInstallation:
+				case AgentWebService.InstallationMethod.DisableInstallation:
 					Logging.LogEvent(String.Format("SU: There is a new version ({0}) available for installation, but auto update option is not enabled.",
 						updateCheckResponse.NextCCAVersionAvailable));
 					break;
-				case Common.CloudWebService.InstallationMethod.UseZipFile:
+				case AgentWebService.InstallationMethod.UseZipFile:
 					Logging.LogEvent(String.Format("SU: There is a new version ({0}) available for installation",
 						updateCheckResponse.NextCCAVersionAvailable));
 					processSelfUpdateFromZipFile(shadowCopyDirectory, updateCheckResponse.NextCCAVersionAvailable, updateCheckResponse.DownloadUrl);

@@ -6,6 +6,7 @@ using Elsavel.Client.Agent.Chatting;
 using Elsavel.Client.Agent.DTOs;
 using Elsavel.Client.Agent.VoiceCall;
 using Elsavel.Common;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 
 namespace Elsavel.Client.Agent.Services.CrmConnectors
 {

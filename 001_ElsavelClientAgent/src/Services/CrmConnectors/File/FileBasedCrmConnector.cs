@@ -14,6 +14,8 @@ using Elsavel.Client.Agent.Chatting;
 using Elsavel.Client.Agent.DTOs;
 using Elsavel.Client.Agent.Properties;
 using Elsavel.Client.Agent.VoiceCall;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
+using NameValuePair = Elsavel.Common.NameValuePair;
 
 namespace Elsavel.Client.Agent.Services.CrmConnectors.File
 {

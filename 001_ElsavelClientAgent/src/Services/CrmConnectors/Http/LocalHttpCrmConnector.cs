@@ -6,12 +6,10 @@ using System.Linq;
 using System.Web.UI;
 using Elsavel.Client.Agent.Chatting;
 using Elsavel.Client.Agent.DTOs;
-using Elsavel.Client.Agent.ProxyProvider;
 using Elsavel.Client.Agent.VoiceCall;
 using Elsavel.Client.Extensions;
 using Elsavel.Common;
-using Elsavel.Common.Contracts;
-using Elsavel.Common.ExtensionProvider.MessageContracts;
+using WorkItemType = Elsavel.Client.Agent.AgentWebService.WorkItemType;
 
 namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 {
@@ -88,7 +86,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 		{
 			var pevt = new PendingCrmConnEvent() {
 				Url = string.Format("{0}call/connected?callid={1}&calltype={2}&recurl={3}", EventsPostUrl,
-				GetUrlFriendlyString(vci.CallId), GetUrlFriendlyString(vci.Direction == CallDirection.Inbound ? "1" : "2"),
+				GetUrlFriendlyString(vci.CallId), GetUrlFriendlyString(vci.Direction == VoiceCallDirection.Incoming ? "1" : "2"),
 				GetUrlFriendlyString(recUrl)),
 				MaxAttempts = ConfigOptions.SendEventMaxAttempts,
 				MsTimeout = ConfigOptions.SendEventMsTimeout,

@@ -5,18 +5,14 @@ using System.Security.Cryptography;
 
 using MimeKit;
 using Elsavel.Common;
-using Elsavel.Client.Agent.Agents;
-using Elsavel.Client.Agent.UICallInfo;
 using Elsavel.Client.Agent.AgentWebService;
-using Elsavel.Client.Agent.CallEvents;
 using Elsavel.Client.Agent.Chatting;
 using Elsavel.Client.Agent.DTOs;
 using Elsavel.Client.Agent.Emailing;
-using Elsavel.Client.Agent.Faxing;
 using Elsavel.Client.Agent.Forms;
-using Elsavel.Client.Agent.FormsServer;
 using Elsavel.Client.Agent.Properties;
 using Elsavel.Client.Agent.VoiceCall;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 
 namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 {
@@ -115,7 +111,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
                 ((int)CrmConnEventsIds.LogCallConnected).ToString(),
                 GetUrlFriendlyString(sessionId),
                 GetUrlFriendlyString(vci.CallId),
-                GetUrlFriendlyString((vci.Direction == CallDirection.Inbound) ? "1" : "2"),
+                GetUrlFriendlyString((vci.Direction == VoiceCallDirection.Incoming) ? "1" : "2"),
                 GetUrlFriendlyString(recUrl),
                 GetUrlFriendlyString(CreateRequestId().ToString()),
                 GetUrlFriendlyString(vci.QueueName),
@@ -146,7 +142,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
                 GetUrlFriendlyString(vci.StartDate.ToString("yyyyMMddHHmmss")),
                 GetUrlFriendlyString(vci.SecondsDuration.ToString()),
                 GetUrlFriendlyString(vci.SecondsOnHold.ToString()),
-                GetUrlFriendlyString((vci.Direction == CallDirection.Inbound) ? "1" : "2"),
+                GetUrlFriendlyString((vci.Direction == VoiceCallDirection.Incoming) ? "1" : "2"),
                 GetUrlFriendlyString(vci.OrgName),
                 GetUrlFriendlyString(vci.OrgNumber),
                 GetUrlFriendlyString(vci.DstNumber),

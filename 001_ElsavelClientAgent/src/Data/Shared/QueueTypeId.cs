@@ -1,0 +1,10 @@
+namespace Elsavel.Client.Agent.Data.Shared
+{
+    /// <summary>
+    /// The QueueTypeId column of the queues directory.
+    /// </summary>
+    public enum QueueTypeId
+    {
+        Static = 0
+    }
+}
