@@ -211,7 +211,7 @@ namespace Elsavel.Client.Agent
             this.components = new System.ComponentModel.Container();
             this.holdTimer = new Timer(this.components) { Interval = 1000 };
             this.holdTimer.Tick += (s, e) => updateHoldTime();
-            this.pnlButtons = new Panel { BackColor = Color.White, Dock = DockStyle.Bottom, Height = 48, Name = "pnlButtons" };
+            this.pnlButtons = new Panel { BackColor = Color.White, Dock = DockStyle.Bottom, Size = new Size(460, 48), Name = "pnlButtons" };
             this.bevel = new Bevel { BorderStyle = BorderStyle.Fixed3D, Dock = DockStyle.Bottom, FlatStyle = FlatStyle.Flat, Height = 1, Name = "bevel" };
             this.lblStatus = new ImLabel { AutoSize = false, Location = new Point(16, 16), Size = new Size(428, 36), Name = "lblStatus" };
             this.lblHoldTime = new ImLabel { AutoSize = false, Location = new Point(16, 56), Size = new Size(428, 20), Name = "lblHoldTime" };

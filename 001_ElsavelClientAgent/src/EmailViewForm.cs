@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -223,6 +222,12 @@ namespace Elsavel.Client.Agent
             lblReleaseTo.Text = Globals.ResourceManager.GetString("EmailViewReleaseTo");
             lblAfterRelease.Text = Globals.ResourceManager.GetString("EmailViewAfterRelease");
             btnRelease.Text = Globals.ResourceManager.GetString("EmailViewRelease");
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            txtBody.Select(0, 0);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
@@ -597,6 +602,7 @@ namespace Elsavel.Client.Agent
             lblReleaseTo.Margin = lblAfterRelease.Margin = new Padding(3, 9, 3, 3);
             foreach (var combo in new[] { cmbReleaseTo, cmbQueues, cmbPriority, cmbAfterRelease })
                 combo.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbReleaseTo.DisplayMember = cmbQueues.DisplayMember = cmbAfterRelease.DisplayMember = "Name";
             cmbReleaseTo.Name = "cmbReleaseTo";
             cmbReleaseTo.Width = 150;
             cmbReleaseTo.SelectedIndexChanged += (sender, e) => updateReleaseOptions();

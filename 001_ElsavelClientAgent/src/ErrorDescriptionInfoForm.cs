@@ -71,7 +71,7 @@ namespace Elsavel.Client.Agent
             this.btnClose = new ImButton { Name = "btnClose", IsPrimary = true, IsRegular = true, CapitalizeText = true, DialogResult = DialogResult.Cancel,
                 Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold), Size = new Size(82, 28), Location = new Point(342, 10),
                 Anchor = AnchorStyles.Bottom | AnchorStyles.Right, UseVisualStyleBackColor = false };
-            this.pnlButtons = new Panel { Name = "pnlButtons", BackColor = Color.White, Dock = DockStyle.Bottom, Height = 48 };
+            this.pnlButtons = new Panel { Name = "pnlButtons", BackColor = Color.White, Dock = DockStyle.Bottom, Size = new Size(440, 48) };
             this.bevel = new Bevel { Name = "bevel", BorderStyle = BorderStyle.Fixed3D, Dock = DockStyle.Bottom, FlatStyle = FlatStyle.Flat, Height = 1 };
             this.pnlButtons.SuspendLayout();
             this.SuspendLayout();

@@ -67,21 +67,22 @@ namespace Elsavel.Client.Agent
 
         private void InitializeComponent()
         {
-            this.lblCallDate = new ImLabel { Name = "lblCallDate", AutoSize = false, Dock = DockStyle.Top, Height = 32, Padding = new Padding(16, 8, 16, 0),
+            this.lblCallDate = new ImLabel { Name = "lblCallDate", AutoSize = false, Dock = DockStyle.Top, Height = 24,
                 Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold) };
             this.txtSummary = new RichTextBox { Name = "txtSummary", Dock = DockStyle.Fill, ReadOnly = true, BackColor = Color.White,
                 BorderStyle = BorderStyle.None, ForeColor = IMColors.CharcoalGrey };
             this.btnClose = new ImButton { Name = "btnClose", IsPrimary = true, IsRegular = true, CapitalizeText = true, DialogResult = DialogResult.Cancel,
                 Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold), Size = new Size(82, 28), Location = new Point(422, 10),
                 Anchor = AnchorStyles.Bottom | AnchorStyles.Right, UseVisualStyleBackColor = false };
-            this.pnlButtons = new Panel { Name = "pnlButtons", BackColor = Color.White, Dock = DockStyle.Bottom, Height = 48 };
+            this.pnlButtons = new Panel { Name = "pnlButtons", BackColor = Color.White, Dock = DockStyle.Bottom, Size = new Size(520, 48) };
             this.bevel = new Bevel { Name = "bevel", BorderStyle = BorderStyle.Fixed3D, Dock = DockStyle.Bottom, FlatStyle = FlatStyle.Flat, Height = 1 };
             this.pnlButtons.SuspendLayout();
             this.SuspendLayout();
 
             this.pnlButtons.Controls.Add(this.btnClose);
-            var pnlText = new Panel { Dock = DockStyle.Fill, BackColor = Color.White, Padding = new Padding(16, 4, 16, 8) };
+            var pnlText = new Panel { Dock = DockStyle.Fill, BackColor = Color.White, Padding = new Padding(16, 12, 16, 8) };
             pnlText.Controls.Add(this.txtSummary);
+            pnlText.Controls.Add(this.lblCallDate);
 
             this.AcceptButton = this.btnClose;
             this.CancelButton = this.btnClose;
@@ -90,7 +91,6 @@ namespace Elsavel.Client.Agent
             this.BackColor = Color.White;
             this.ClientSize = new Size(520, 340);
             this.Controls.Add(pnlText);
-            this.Controls.Add(this.lblCallDate);
             this.Controls.Add(this.bevel);
             this.Controls.Add(this.pnlButtons);
             this.MaximizeBox = false;

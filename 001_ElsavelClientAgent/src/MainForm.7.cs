@@ -19,6 +19,7 @@ using Elsavel.Client.ScreenRec.Common;
 using Elsavel.Common;
 using ErrorCode = Elsavel.Common.ErrorCode;
 using CallTransferStatus = Elsavel.Common.CallTransferStatus;
+using CallDirection = Elsavel.Client.Agent.VoiceCall.VoiceCallDirection;
 using Elsavel.Tcp;
 
 namespace Elsavel.Client.Agent

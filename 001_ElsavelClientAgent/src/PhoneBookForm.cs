@@ -135,6 +135,8 @@ namespace Elsavel.Client.Agent
                 DestinationType == PhoneBookItemSelectionType.Transfer ? "ToolStripTransferCall" : "WindowTitleDialout");
             dialogPanel.CancelButton.Text = Globals.ResourceManager.GetString(
                 DestinationType == PhoneBookItemSelectionType.None ? "CloseText" : "CancelText");
+            // The accept text is longer than the panel's OK, so the button grows to the left.
+            dialogPanel.AcceptButton.Left = dialogPanel.CancelButton.Left - dialogPanel.AcceptButton.Width - 8;
 
             showView(lvLoggedAgents.Visible && btnLoggedAgentsView.Visible);
             txtFilterValue.Focus();
@@ -378,7 +380,7 @@ namespace Elsavel.Client.Agent
             this.cmbFilterColumn = new BorderCombobox { Name = "cmbFilterColumn", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(96, 11), Size = new Size(170, 21) };
             this.txtFilterValue = new BorderTextbox { Name = "txtFilterValue", Location = new Point(276, 11), Size = new Size(332, 20),
                 Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
-            this.pnlFilter = new Panel { Name = "pnlFilter", Dock = DockStyle.Top, Height = 42, BackColor = Color.White };
+            this.pnlFilter = new Panel { Name = "pnlFilter", Dock = DockStyle.Top, Size = new Size(624, 42), BackColor = Color.White };
             this.lvPhoneBook = createList("lvPhoneBook", PhoneBookColumns,
                 new[] { "First Name", "Last Name", "Phone Number", "Extension", "Department", "Mailbox" }, new[] { 110, 110, 120, 80, 110, 80 });
             this.lvLoggedAgents = createList("lvLoggedAgents", LoggedAgentsColumns,

@@ -11,5 +11,17 @@ namespace Elsavel.Client.Agent.AgentWebService {
         IncomingChatSession,
         IncomingEmail,
         OutgoingEmail,
+        
+        /// <remarks>The agent's names for the members above; left out of the XML contract.</remarks>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        IncomingVoiceCall = IncomingCall,
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        IvcCall = IncomingCall,
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        OutgoingVoiceCall = OutgoingCall,
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        OvcCall = OutgoingCall,
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        Email = IncomingEmail,
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Elsavel.Client.Agent.AgentWebService;
-using Elsavel.Common;
 using ErrorCode = Elsavel.Common.ErrorCode;
 
 namespace Elsavel.Client.Agent.Services

@@ -6,6 +6,8 @@ namespace Elsavel.Client.Agent.VoiceCall
  enum VoiceCallDirection
  {
   Incoming,
-  Outgoing
+  Outgoing,
+  // The name the main window's transfer code uses for Incoming.
+  Inbound = Incoming
  }
 }

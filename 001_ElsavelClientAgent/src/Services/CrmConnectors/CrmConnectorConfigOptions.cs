@@ -55,6 +55,12 @@ namespace Elsavel.Client.Agent.Services
   IncomingCall,
   OutgoingCall,
   Chat,
-  Email
+  Email,
+  /// <summary>
+  /// Not a channel: the classification lists are not filtered by channel, and no channel's
+  /// disposition settings apply. CbMain is the callbacks' own.
+  /// </summary>
+  Any = -1,
+  CbMain = -2
  }
 }
