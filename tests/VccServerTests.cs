@@ -14,7 +14,7 @@ namespace Elsavel.Tests
 {
     /// <summary>
     /// The agent's own proxy and TCP channel against the stand-in server, started in-process on
-    /// free loopback ports with its seed (alice/alice123 and bob/bob123 of account 1000).
+    /// free loopback ports with its seed (alice/alice123 and bob/bob123 of account demo).
     /// </summary>
     public class VccServerTests : IDisposable
     {
@@ -38,17 +38,17 @@ namespace Elsavel.Tests
         [Fact]
         public void ProxyReadsATypedResultFromTheStandIn()
         {
-            NameValuePair[] branding = _agent.GetBrandingOptions("1000");
+            NameValuePair[] branding = _agent.GetBrandingOptions("demo");
 
             Assert.Contains(branding, o => o.Name == "PlatformId" && o.Value == "1");
-            Assert.Equal(new[] { 1, 3 }, _agent.GetIdentityProvidersForSSO("1000"));
+            Assert.Equal(new[] { 1, 3 }, _agent.GetIdentityProvidersForSSO("demo"));
             Assert.Empty(_agent.GetBrandingOptions("9999"));
         }
 
         [Fact]
         public void SessionKeepsTheStatusSetAndEndsOnClose()
         {
-            OpenSessionResponse open = _agent.OpenSession("test", "CSI", "1000", "alice", "alice123", "2001", false, false, "14.7");
+            OpenSessionResponse open = _agent.OpenSession("test", "CSI", "demo", "alice", "alice123", "2001", false, false, "14.7");
             Assert.Equal(ErrorCode.Success, open.ErrorCode);
             string sid = open.SessionInfo.SessionId;
 
@@ -64,7 +64,7 @@ namespace Elsavel.Tests
         [Fact]
         public void WrongPasswordIsRefusedWithTheCodeAuthManagerHandles()
         {
-            OpenSessionResponse refused = _agent.OpenSession("test", "CSI", "1000", "alice", "wrong", "2001", false, false, "14.7");
+            OpenSessionResponse refused = _agent.OpenSession("test", "CSI", "demo", "alice", "wrong", "2001", false, false, "14.7");
 
             Assert.Equal((int)Elsavel.Common.ErrorCode.IncorrectUserNameOrPassword, (int)refused.ErrorCode);
             Assert.Null(refused.SessionInfo);
@@ -73,7 +73,7 @@ namespace Elsavel.Tests
         [Fact]
         public void PushedNotificationReachesTheAgentsTcpProtocol()
         {
-            string sid = _agent.OpenSession("test", "CSI", "1000", "bob", "bob123", "2002", false, false, "14.7").SessionInfo.SessionId;
+            string sid = _agent.OpenSession("test", "CSI", "demo", "bob", "bob123", "2002", false, false, "14.7").SessionInfo.SessionId;
             Type protocolType = typeof(VCCAgent).Assembly.GetType("Elsavel.Client.Agent.Tcp.TcpProtocol");
             object protocol = Activator.CreateInstance(protocolType, true);
             var received = new BlockingCollection<TcpCommand>();

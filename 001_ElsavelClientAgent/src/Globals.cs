@@ -66,7 +66,21 @@ namespace Elsavel.Client.Agent
             AgentWebServiceStub = new AgentWebServiceStub();
 
             LoginWindow = new LoginView();
-            if (LoginWindow.ShowDialog() == DialogResult.OK)
+            DialogResult signIn;
+            try
+            {
+                signIn = LoginWindow.ShowDialog();
+            }
+            catch (ObjectDisposedException) when (IsUserSignedIn())
+            {
+                // Under Mono a dialog that closes itself while loading, as the command-line
+                // sign-in does, is disposed before its modal loop starts. The sign-in stands; the
+                // window for signing in again is a new one, with the command-line password used.
+                signIn = DialogResult.OK;
+                LogonPassword = null;
+                LoginWindow = new LoginView();
+            }
+            if (signIn == DialogResult.OK)
                 RunMainWindow();
             SettingsManager.Save();
         }

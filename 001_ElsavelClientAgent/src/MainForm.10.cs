@@ -18,6 +18,7 @@ using Elsavel.Client.Common;
 
 using System.Web.Services.Protocols;
 using ErrorCode = Elsavel.Common.ErrorCode;
+using CallTransferStatus = Elsavel.Common.CallTransferStatus;
 using ServiceErrorCode = Elsavel.Client.Agent.AgentWebService.ErrorCode;
 using System.ServiceModel;
 using System.Runtime.Remoting.Contexts;

@@ -73,7 +73,7 @@ namespace Elsavel.Client.Agent
             {
                 // Any status other than the three listed, including unset, puts the agent in the
                 // not-set mode.
-                switch (Globals.AgentWebServiceStub.CurrentSession.InitialCallTransferStatus)
+                switch ((CallTransferStatus)(int)Globals.AgentWebServiceStub.CurrentSession.InitialCallTransferStatus)
                 {
                     case CallTransferStatus.AvailableOnAllInboundStatus:
                         enterAvailableMode(true, "Triggered automatically after user logon.");

@@ -23,6 +23,7 @@ using Elsavel.Client.Agent.DTOs;
 using Elsavel.Client.ScreenRec.Common;
 
 using Elsavel.Common;
+using WorkItemType = Elsavel.Client.Agent.AgentWebService.WorkItemType;
 
 using MimeKit;
 

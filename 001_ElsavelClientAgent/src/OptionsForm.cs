@@ -6,17 +6,11 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using Elsavel.Client.Agent.HotKeys;
-using Elsavel.Client.Agent.LiveHelp;
 using Elsavel.Client.Agent.VoiceCall;
 using Elsavel.Client.Common;
-using Elsavel.Client.Common.Api.Forms;
-using Elsavel.Client.Common.Api.LiveHelp;
 using Elsavel.Client.Common.Controls;
-using Elsavel.Client.Common.Logging;
-using Elsavel.Client.Common.Utility;
+using Elsavel.Client.Common.UserControls.IM;
 using Elsavel.Common;
-using Elsavel.Common.Api.Model.Services;
-using Elsavel.Common.Utilities;
 using Timer=System.Threading.Timer;
 
 namespace Elsavel.Client.Agent

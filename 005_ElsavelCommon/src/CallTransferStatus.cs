@@ -63,9 +63,9 @@ namespace Elsavel.Common
         Conference = 45,
         PredictiveIncomingCall = 46,
         VoiceCallRinging = 47,
-        VoiceCallInitialized = 48,
+        VoiceCallInitialized = BusyOnCall,
         VoiceCallParked = 49,
-        OutboundCallTransferInProgress = 50,
+        OutboundCallTransferInProgress = BusyOnCall,
         BusyRetrievingShortMessages = 51
     }
 }

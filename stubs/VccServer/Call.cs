@@ -2,6 +2,7 @@
 // inbound (routed to an agent) or outbound (dialled out for one).
 using System;
 using System.Collections.Generic;
+using Elsavel.Client.Agent.AgentWebService;
 
 namespace Elsavel.Stubs.VccServer
 {
@@ -16,7 +17,8 @@ namespace Elsavel.Stubs.VccServer
         public bool Record;
         /// <summary>ringing, connected, missed, transferred or ended.</summary>
         public string State = "ringing";
-        public bool OnHold;
+        public bool OnHold, Muted, RecordingPaused;
+        public TransferInformationData TransferInfo;
         public string TransferredTo;
         public string TrnName = string.Empty;
         public DateTime StartUtc = DateTime.UtcNow;

@@ -65,7 +65,6 @@ namespace Elsavel.Stubs.VccServer
             lock (_connections) _connections.ForEach(c => c.Close());
         }
 
-        /// <summary>The session bound to the most recent connection, when no user is named.</summary>
         public string LatestSessionId()
         {
             lock (_connections) return _connections.LastOrDefault(c => c.SessionId != null)?.SessionId;

@@ -35,13 +35,40 @@ namespace Elsavel.Stubs.VccServer
         /// <summary>Recorded calls only, under the account's recording address.</summary>
         public string GetVoiceRecordingUrl(object[] p) => S(p) != null && FindCall((string)p[1]) is Call c && c.Record ? string.Format((string)Account["RecordingUrl"], c.Id) : string.Empty;
 
-        public ErrorCode SetPhoneCallOnHold(object[] p)
+        /// <summary>Sets hold, mute or recording pause of the agent's call in progress.</summary>
+        ErrorCode CallState(object[] p, Action<Call> change, bool recorded = false)
         {
             var c = ActiveCall(S(p), (string)p[1]);
-            if (c == null) return ErrorCode.CallerHungUpOrInvalidCallId;
-            c.OnHold = (bool)p[2];
+            if (c == null || (recorded && !c.Record)) return c == null ? ErrorCode.CallerHungUpOrInvalidCallId : ErrorCode.OperationIsDisabled;
+            change(c);
             return ErrorCode.Success;
         }
+
+        public ErrorCode SetPhoneCallOnHold(object[] p) => CallState(p, c => c.OnHold = (bool)p[2]);
+
+        public ErrorCode TogglePhoneCallMuteMode(object[] p) => CallState(p, c => c.Muted = (bool)p[2]);
+
+        public ErrorCode PauseInboundCallRecording(object[] p) => CallState(p, c => c.RecordingPaused = true, true);
+
+        public ErrorCode ContinueInboundCallRecording(object[] p) => CallState(p, c => c.RecordingPaused = false, true);
+
+        public ErrorCode PauseOutboundCallRecording(object[] p) => PauseInboundCallRecording(p);
+
+        public ErrorCode ContinueOutboundCallRecording(object[] p) => ContinueInboundCallRecording(p);
+
+        /// <summary>The telephony hangs the call up and tells the agent, as for the other party.</summary>
+        public ErrorCode EndActivePhoneCall(object[] p) => CallState(p, c =>
+        {
+            c.State = "ended";
+            Later(300, () => Push(c.Agent, new TcpRequest(TcpCommandCode.notifyCallerHungUp, new[] { c.Id })));
+        });
+
+        /// <summary>Notes for the agent a call is transferred to.</summary>
+        public ErrorCode SetInboundCallTransferInformation(object[] p) => CallState(p, c => c.TransferInfo = (TransferInformationData)p[2]);
+
+        public ErrorCode SetOutboundCallTransferInformation(object[] p) => SetInboundCallTransferInformation(p);
+
+        public TransferInformationData GetInboundCallTransferInformation(object[] p) => S(p) != null ? FindCall((string)p[1])?.TransferInfo : null;
 
         /// <summary>
         /// Records the dial-out under the agent's request id and reports it as the telephony
@@ -64,7 +91,6 @@ namespace Elsavel.Stubs.VccServer
             return ErrorCode.Success;
         }
 
-        /// <summary>A ringing call is answered: the agent is told with the given event.</summary>
         public void Connect(Call c, TcpCommandCode completed)
         {
             if (c.State != "ringing") return;
@@ -105,7 +131,6 @@ namespace Elsavel.Stubs.VccServer
 
         public ErrorCode ForwardOutboundCallToSecondLevelIVRForDataCollection(object[] p) => Forward(S(p), (string)p[1], false, Ivr((int)p[2]), CallTransferMode.ControlledStart);
 
-        /// <summary>The destination's name; null when it is not seeded.</summary>
         string Target(string table, string filter, string column) => Row(table, filter)?[column].ToString();
 
         string Ivr(int ivrId) => Target("SecondLevelIvrs", $"IvrId = {ivrId}", "IvrName");
@@ -219,7 +244,6 @@ namespace Elsavel.Stubs.VccServer
             return ErrorCode.Success;
         }
 
-        /// <summary>The stored classification of a work item, null when it has none.</summary>
         ItemDispositionInformationEx Disposition(string itemId) => Obj<ItemDispositionInformationEx>(Row("Dispositions", $"ItemId = {Q(itemId)}"));
 
         public ErrorCode UpdateInboundCallDispositionEx(object[] p) => SaveDisposition(p);
@@ -246,7 +270,9 @@ namespace Elsavel.Stubs.VccServer
 
         #region Preferred agent routing and previous-call summaries
 
-        public PreferredAgentRoutingSettings GetPreferredAgentRoutingSettings(object[] p) => S(p) == null ? null : Obj<PreferredAgentRoutingSettings>(Data.Tables["PreferredAgentSettings"].Rows[0]);
+        /// <summary>The routing entry kept for the caller's number, while it has not expired.</summary>
+        public PreferredAgentRoutingInfo GetPreferredAgentRoutingInfoForIncomingCall(object[] p) => S(p) != null && FindCall((string)p[1]) is Call c
+            ? Objs<PreferredAgentRoutingInfo>("PreferredAgentRouting", $"UserPhoneNumber = {Q(c.OrgNumber)}").FirstOrDefault(x => x.ExpiryDateUTC > DateTime.UtcNow) : null;
 
         public DataTable GetPreferredAgentsListing(object[] p)
         {

@@ -14,14 +14,12 @@ namespace Elsavel.Stubs.VccServer
     {
         /// <summary>Chat id to participants: session id (empty for a customer), user name and full name.</summary>
         public readonly Dictionary<string, List<string[]>> Chats = new Dictionary<string, List<string[]>>();
-        /// <summary>Email assignment binding id to mail id.</summary>
         public readonly Dictionary<string, string> EmailBindings = new Dictionary<string, string>();
         readonly Dictionary<string, byte[]> _downloads = new Dictionary<string, byte[]>();
         const int ChunkSize = 4096;
 
         #region Emails
 
-        /// <summary>An email, when given in the state and owned by the agent given.</summary>
         public DataRow Mail(string mailId, string state = null, Session owner = null)
             => Row("Emails", $"MailId = {Q(mailId)}" + (state == null ? string.Empty : $" AND State = '{state}'") + (owner == null ? string.Empty : $" AND Owner = {Q(owner.Username)}"));
 
@@ -60,7 +58,6 @@ namespace Elsavel.Stubs.VccServer
 
         public ErrorCode ReleaseAssignedMailToQueue(object[] p) => MoveMail(S(p), (string)p[1], "assigned", "queued", (int)p[2]);
 
-        /// <summary>Moves the agent's email on; a queue, when given, must be seeded.</summary>
         ErrorCode MoveMail(Session s, string mailId, string from, string to, int queueId)
         {
             var m = Mail(mailId, from, s);
@@ -104,6 +101,42 @@ namespace Elsavel.Stubs.VccServer
         public byte[] DownloadMimeChunk(object[] p) => S(p) != null && _downloads.TryGetValue((string)p[1], out var bytes) ? bytes.Skip((int)p[2] * ChunkSize).Take(ChunkSize).ToArray() : null;
 
         public ErrorCode CompleteMimeDownload(object[] p) => S(p) != null && _downloads.Remove((string)p[1]) ? ErrorCode.Success : ErrorCode.RecordNotFound;
+
+        /// <summary>A task the agent creates: a work item queued like an email, with its MIME and classification.</summary>
+        public ErrorCode CreateUserDefinedTask(object[] p)
+        {
+            var s = S(p);
+            var q = Queue((int)p[5]);
+            if (q == null && (int)p[5] != -1) return ErrorCode.RecordNotFound;
+            var id = NextId("T");
+            Data.Tables["Emails"].Rows.Add(id, q?["QueueId"] ?? -1, q?["QueueName"] ?? "Supervisor", s.Username, p[2], string.Empty, p[3], DateTime.UtcNow, "queued", string.Empty,
+                DBNull.Value, ((DateTime)p[7]).ToUniversalTime(), (byte)0, Encoding.UTF8.GetString((byte[])p[4] ?? new byte[0]));
+            if (p[8] != null) Put(Data.Tables["Dispositions"].Rows.Add(id), p[8]);
+            return ErrorCode.Success;
+        }
+
+        #endregion
+
+        #region Screen recordings
+
+        readonly Dictionary<Guid, byte> _recordings = new Dictionary<Guid, byte>();
+
+        /// <summary>Ties a recording to a work item the server knows.</summary>
+        public ErrorCode RegisterRecording(object[] p)
+        {
+            S(p);
+            var item = (string)p[3];
+            if (FindCall(item) == null && Mail(item) == null && !Chats.ContainsKey(item ?? string.Empty)) return ErrorCode.RecordNotFound;
+            _recordings[(Guid)p[1]] = 1;
+            return ErrorCode.Success;
+        }
+
+        public ErrorCode UpdateScreenRecordingState(object[] p)
+        {
+            if (S(p) == null || !_recordings.ContainsKey((Guid)p[1])) return ErrorCode.RecordNotFound;
+            _recordings[(Guid)p[1]] = (byte)p[2];
+            return ErrorCode.Success;
+        }
 
         #endregion
 
@@ -181,6 +214,24 @@ namespace Elsavel.Stubs.VccServer
             foreach (var other in Chats[chatId].Select(x => Find(x[0])).Where(x => x != null && x.Id != exceptSessionId))
                 Push(other, new TcpRequest(code, new[] { chatId }.Concat(parameters).ToArray()));
         }
+
+        public OpenChatSessionResponse OpenChatSession(object[] p) => OpenChat(S(p), new[] { (string)p[1] });
+
+        public OpenChatSessionResponse OpenChatConference(object[] p) => OpenChat(S(p), (string[])p[1] ?? new string[0]);
+
+        /// <summary>A chat between agents; the invited ones are told with onChatSessionOpenned.</summary>
+        OpenChatSessionResponse OpenChat(Session s, string[] others)
+        {
+            var invited = others.Select(Find).ToList();
+            if (invited.Count == 0 || invited.Contains(null)) return new OpenChatSessionResponse { ErrorCode = ErrorCode.SessionIsInvalid };
+            var chatId = NextId("CH");
+            Chats[chatId] = new[] { s }.Concat(invited).Select(Participant).ToList();
+            NotifyChat(chatId, TcpCommandCode.onChatSessionOpenned, s.Id, Participant(s));
+            return new OpenChatSessionResponse { ErrorCode = ErrorCode.Success, ChatId = chatId };
+        }
+
+        /// <summary>Every chat going on, for the agent to join.</summary>
+        public GetActiveChatSessionsResponse GetActiveChatSessions(object[] p) => S(p) == null ? null : new GetActiveChatSessionsResponse { ErrorCode = ErrorCode.Success, ChatIds = Chats.Keys.ToArray() };
 
         public JoinChatSessionResponse JoinChatSession(object[] p)
         {

@@ -25,7 +25,8 @@ namespace Elsavel.Stubs.VccServer
             ["GetUDTChannels"] = "UdtChannels", ["GetUDTSubjects"] = "UdtSubjects", ["GetSecondLevelIVRListing"] = "SecondLevelIvrs",
             ["GetGlobalPhoneBook"] = "PhoneBook", ["GetEnabledSurveyIVRs"] = "SurveyIvrs", ["GetOutboundCampaigns"] = "OutboundCampaigns",
             ["GetCRMConnectorSettings"] = "CrmConnectorSettings", ["GetFormsConfigurationSettings"] = "FormsConfiguration",
-            ["GetCannedChatMessages"] = "CannedChatMessages", ["GetItemDispositionSettings"] = "DispositionModes"
+            ["GetCannedChatMessages"] = "CannedChatMessages", ["GetItemDispositionSettings"] = "DispositionModes",
+            ["GetPreferredAgentRoutingSettings"] = "PreferredAgentSettings", ["GetScreenRecordingSettings"] = "ScreenRecordingSettings"
         };
 
         public readonly DataSet Data;
@@ -65,10 +66,8 @@ namespace Elsavel.Stubs.VccServer
             return s;
         }
 
-        /// <summary>Free text for a TCP parameter: '|' would split it.</summary>
         public static string Clean(string text) => (text ?? string.Empty).Replace('|', '/');
 
-        /// <summary>A quoted value for a row filter.</summary>
         public static string Q(string value) => "'" + (value ?? string.Empty).Replace("'", "''") + "'";
 
         DataTable Copy(string table)
@@ -85,12 +84,13 @@ namespace Elsavel.Stubs.VccServer
             return ds;
         }
 
-        /// <summary>A seeded table in the operation's result type: a table, a data set holding it, or an array of the contract's objects.</summary>
+        /// <summary>A seeded table in the operation's result type: a table, a data set holding it, the contract's objects or its first row's one.</summary>
         public object Read(object[] p, string table, Type type)
         {
             S(p);
             if (type == typeof(DataTable)) return Copy(table);
             if (type == typeof(DataSet)) return Set(table, Copy(table));
+            if (!type.IsArray) return Obj(type, Data.Tables[table].Rows[0]);
             var rows = Data.Tables[table].Rows.Cast<DataRow>().ToList();
             var array = Array.CreateInstance(type.GetElementType(), rows.Count);
             for (int i = 0; i < rows.Count; i++) array.SetValue(Obj(type.GetElementType(), rows[i]), i);
@@ -116,7 +116,6 @@ namespace Elsavel.Stubs.VccServer
 
         T[] Objs<T>(string table, string filter) => Data.Tables[table].Select(filter).Select(Obj<T>).ToArray();
 
-        /// <summary>Writes an object's properties to the like-named columns of a row.</summary>
         static void Put(DataRow row, object o, params string[] except)
         {
             foreach (var p in o.GetType().GetProperties().Where(p => row.Table.Columns.Contains(p.Name) && !except.Contains(p.Name)))
@@ -137,7 +136,6 @@ namespace Elsavel.Stubs.VccServer
             }
         });
 
-        /// <summary>Pushes a command to the session's agent; its answer goes to onResponse, on the state.</summary>
         public bool Push(Session s, TcpCommand command, Action<string[]> onResponse = null)
             => _events.Push(s.Id, command, onResponse == null ? (Action<string[]>)null : r => { lock (this) onResponse(r); });
 
@@ -213,26 +211,18 @@ namespace Elsavel.Stubs.VccServer
         {
             var s = S(p);
             var parts = ((string)p[1] ?? string.Empty).Split('\n');
-            var old = parts[0];
             var pwd = parts.Length > 1 ? parts[1] : string.Empty;
             var rule = Data.Tables["SecuritySettings"].Rows[0];
-            bool Needs(string column, Func<char, bool> test) => (bool)rule[column] && !pwd.Any(test);
-            var error = old != (string)s.User["Password"] ? ErrorCode.PasswordIncorrect
-                : pwd.Length == 0 ? ErrorCode.PasswordCannotBeEmpty
-                : pwd.Length < (byte)rule["PwdMinLength"] ? ErrorCode.PasswordTooSmall
-                : Needs("PwdDigitRequired", char.IsDigit) ? ErrorCode.PasswordRequiresDigit
-                : Needs("PwdLetterRequired", char.IsLetter) ? ErrorCode.PasswordRequiresLetter
-                : Needs("PwdCapitalLetterRequired", char.IsUpper) ? ErrorCode.PasswordRequiresCapLetter
-                : Needs("PwdLowerLetterRequired", char.IsLower) ? ErrorCode.PasswordRequiresLowLetter
-                : Needs("PwdSymbolRequired", c => !char.IsLetterOrDigit(c)) ? ErrorCode.PasswordRequiresSymbol
-                : (bool)rule["PwdCannotContainUsername"] && pwd.IndexOf(s.Username, StringComparison.OrdinalIgnoreCase) >= 0 ? ErrorCode.PasswordCannotContainUsername
-                : (int)rule["PwdDifferentFromNumberOfPrevious"] > 0 && pwd == old ? ErrorCode.PasswordTooRecent : ErrorCode.Success;
-            if (error == ErrorCode.Success)
-            {
-                s.User["Password"] = pwd;
-                s.User["PasswordStatus"] = (byte)0;
-            }
-            return error;
+            bool Lacks(string column, Func<char, bool> test) => (bool)rule[column] && !pwd.Any(test);
+            if (parts[0] != (string)s.User["Password"]) return ErrorCode.PasswordIncorrect;
+            if (pwd == parts[0] && (int)rule["PwdDifferentFromNumberOfPrevious"] > 0) return ErrorCode.PasswordTooRecent;
+            if (pwd.Length < (byte)rule["PwdMinLength"] || Lacks("PwdDigitRequired", char.IsDigit) || Lacks("PwdLetterRequired", char.IsLetter)
+                || Lacks("PwdCapitalLetterRequired", char.IsUpper) || Lacks("PwdLowerLetterRequired", char.IsLower) || Lacks("PwdSymbolRequired", c => !char.IsLetterOrDigit(c))
+                || ((bool)rule["PwdCannotContainUsername"] && pwd.IndexOf(s.Username, StringComparison.OrdinalIgnoreCase) >= 0))
+                return ErrorCode.PasswordIsNotValid;
+            s.User["Password"] = pwd;
+            s.User["PasswordStatus"] = (byte)0;
+            return ErrorCode.Success;
         }
 
         public string GetPersonalSettings(object[] p) => _personalSettings.TryGetValue(S(p).Username, out var v) ? v : null;
@@ -314,6 +304,18 @@ namespace Elsavel.Stubs.VccServer
                 var agents = Sessions.Values.Where(s => s.InQueue((int)q["QueueId"])).ToList();
                 t.Rows.Add(q["QueueId"], q["QueueName"], q["QueueTypeId"], Waiting((int)q["QueueId"]), agents.Count, agents.Count(s => s.Status == CallTransferStatus.Available));
             }
+            return t;
+        }
+
+        /// <summary>Today's figures over all agents; calls answered count within the service level.</summary>
+        public DataTable GetDailyGlobalStatistics(object[] p)
+        {
+            S(p);
+            var inbound = Calls.Where(c => c.Inbound && c.StartUtc.Date == DateTime.UtcNow.Date).ToList();
+            int answered = inbound.Count(c => c.State != "missed" && c.State != "ringing");
+            var t = Seed.Table("DailyGlobalStatistics", "AgentsSignedIn:int|AgentsAvailable:int|CallsOffered:int|CallsAnswered:int|CallsMissed:int|ServiceLevel:int|EmailsQueued:int");
+            t.Rows.Add(Sessions.Count, Sessions.Values.Count(s => s.Status == CallTransferStatus.Available), inbound.Count, answered, inbound.Count(c => c.State == "missed"),
+                inbound.Count == 0 ? 100 : 100 * answered / inbound.Count, Data.Tables["Emails"].Select("State = 'queued'").Length);
             return t;
         }
 

@@ -11,16 +11,16 @@ namespace Elsavel.Stubs.VccServer
         {
             int soapPort = 57080, tcpPort = 57000;
             string seed = null;
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            for (int i = 0; i < args.Length; i += 2)
             {
-                switch (args[i])
+                var value = i + 1 < args.Length ? args[i + 1] : null;
+                if (args[i] == "--soap-port" && int.TryParse(value, out var p)) soapPort = p;
+                else if (args[i] == "--tcp-port" && int.TryParse(value, out p)) tcpPort = p;
+                else if (args[i] == "--seed" && value != null) seed = value;
+                else
                 {
-                    case "--soap-port": soapPort = int.Parse(args[i + 1]); break;
-                    case "--tcp-port": tcpPort = int.Parse(args[i + 1]); break;
-                    case "--seed": seed = args[i + 1]; break;
-                    default:
-                        Console.Error.WriteLine("usage: VccServer.exe [--soap-port 57080] [--tcp-port 57000] [--seed seed.txt]");
-                        return 2;
+                    Console.Error.WriteLine("usage: VccServer.exe [--soap-port 57080] [--tcp-port 57000] [--seed seed.txt]");
+                    return 2;
                 }
             }
             var server = new VccServer(seed);

@@ -185,22 +185,16 @@ namespace Elsavel.Stubs.VccServer
         /// <summary>A value as the one-line log shows it; passwords are masked.</summary>
         static string Describe(string name, object value)
         {
-            if (name == "password" || name == "passwords") return "***";
-            switch (value)
-            {
-                case null: return "null";
-                case string s: return "\"" + (s.Length > 40 ? s.Substring(0, 40) + "..." : s).Replace("\n", " ") + "\"";
-                case DataTable t: return $"table {t.TableName}[{t.Rows.Count}]";
-                case DataSet d: return $"dataset[{string.Join(",", d.Tables.Cast<DataTable>().Select(t => t.TableName + ":" + t.Rows.Count))}]";
-                case byte[] b: return $"bytes[{b.Length}]";
-                case ICollection c: return $"{value.GetType().GetElementType()?.Name}[{c.Count}]";
-                case OpenSessionResponse o: return $"{o.ErrorCode} {o.SessionInfo?.SessionId}";
-                default:
-                    var type = value.GetType();
-                    if (type.IsPrimitive || type.IsEnum || value is Guid || value is DateTime) return value.ToString();
-                    var key = type.GetProperties().FirstOrDefault(p => p.Name == "ErrorCode" || p.Name == "Id" || p.Name.EndsWith("Id"));
-                    return type.Name + (key != null ? $"({key.Name}={key.GetValue(value)})" : string.Empty);
-            }
+            var type = value?.GetType();
+            var key = type?.GetProperty("ErrorCode") ?? type?.GetProperty("Id");
+            return name == "password" || name == "passwords" ? "***"
+                : value is string s ? "\"" + (s.Length > 40 ? s.Substring(0, 40) + "..." : s).Replace("\n", " ") + "\""
+                : value is DataTable t ? $"table {t.TableName}[{t.Rows.Count}]"
+                : value is DataSet d ? $"dataset[{string.Join(",", d.Tables.Cast<DataTable>().Select(x => x.TableName + ":" + x.Rows.Count))}]"
+                : value is ICollection c ? $"{type.GetElementType()?.Name}[{c.Count}]"
+                : value is OpenSessionResponse o ? $"{o.ErrorCode} {o.SessionInfo?.SessionId}"
+                : value == null || type.IsPrimitive || type.IsEnum || value is Guid || value is DateTime ? value?.ToString() ?? "null"
+                : type.Name + (key != null ? $"({key.Name}={key.GetValue(value)})" : string.Empty);
         }
     }
 }

@@ -16,7 +16,11 @@ namespace Elsavel.Stubs.VccServer
         {
             // CodeBase rather than Location: a test runner may run a shadow copy, without the seed.
             var folder = Path.GetDirectoryName(new Uri(typeof(VccServer).Assembly.CodeBase).LocalPath);
-            Log = log ?? (line => Console.WriteLine($"{DateTime.Now:HH:mm:ss.fff} {line}"));
+            Log = log ?? (line =>
+            {
+                try { Console.WriteLine($"{DateTime.Now:HH:mm:ss.fff} {line}"); }
+                catch (IOException) { }
+            });
             Events = new EventChannel(id => { lock (Operations) return Operations.Find(id); }, Log);
             Operations = new Operations(Seed.Load(seedPath ?? Path.Combine(folder, "seed.txt")), Events, Log);
             Commands = new ConsoleCommands(Operations, Events, Log);

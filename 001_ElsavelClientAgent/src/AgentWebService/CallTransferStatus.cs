@@ -29,9 +29,7 @@ namespace Elsavel.Client.Agent.AgentWebService {
         Conference = 45,
         PredictiveIncomingCall = 46,
         VoiceCallRinging = 47,
-        VoiceCallInitialized = 48,
         VoiceCallParked = 49,
-        OutboundCallTransferInProgress = 50,
         BusyRetrievingShortMessages = 51,
     }
 }
