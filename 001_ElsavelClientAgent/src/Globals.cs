@@ -30,7 +30,21 @@ namespace Elsavel.Client.Agent
         public static SettingsManager SettingsManager;
         public static AgentWebServiceStub AgentWebServiceStub;
         public static IOutlookWrapper OutlookWrapper;
-        internal static LoginView LoginWindow;
+        private static LoginView _loginWindow;
+
+        /// <summary>
+        /// The sign-in window. Mono disposes a modal window once it closes, so a new one stands in
+        /// for a disposed one.
+        /// </summary>
+        internal static LoginView LoginWindow
+        {
+            get
+            {
+                if (_loginWindow == null || _loginWindow.IsDisposed)
+                    _loginWindow = new LoginView();
+                return _loginWindow;
+            }
+        }
 
         public static string LogonClientId;
         public static string LogonUserName;
@@ -65,20 +79,25 @@ namespace Elsavel.Client.Agent
                 SettingsManager.AccountId = LogonClientId;
             AgentWebServiceStub = new AgentWebServiceStub();
 
-            LoginWindow = new LoginView();
             DialogResult signIn;
-            try
+            if (!string.IsNullOrEmpty(LogonClientId) && !string.IsNullOrEmpty(LogonUserName)
+                && !string.IsNullOrEmpty(LogonPassword) && !string.IsNullOrEmpty(LogonPhoneExt))
+            {
+                // The sign-in window signs in with the command-line switches while it loads. It
+                // loads modeless here, as Mono disposes a modal window that closes itself while
+                // loading, and is then put away; a new one opens, modal, when that sign-in did not
+                // succeed and at sign-out. The password is for this one sign-in: a later sign-in
+                // window asks for it.
+                LoginWindow.Show();
+                signIn = LoginWindow.DialogResult;
+                LoginWindow.Dispose();
+                LogonPassword = null;
+                if (signIn != DialogResult.OK)
+                    signIn = LoginWindow.ShowDialog();
+            }
+            else
             {
                 signIn = LoginWindow.ShowDialog();
-            }
-            catch (ObjectDisposedException) when (IsUserSignedIn())
-            {
-                // Under Mono a dialog that closes itself while loading, as the command-line
-                // sign-in does, is disposed before its modal loop starts. The sign-in stands; the
-                // window for signing in again is a new one, with the command-line password used.
-                signIn = DialogResult.OK;
-                LogonPassword = null;
-                LoginWindow = new LoginView();
             }
             if (signIn == DialogResult.OK)
                 RunMainWindow();

@@ -146,6 +146,7 @@ namespace Elsavel.Client.Agent
                 _astTapiServer = null;
                 lblUserName.Text = string.Empty;
                 enableMyStatus(true);
+                Globals.LoginWindow.ResetState();
             }
             catch (Exception ex)
             {

@@ -171,7 +171,7 @@ namespace Elsavel.Client.Agent.Forms
         {
             // Only a user close, from the title bar or Close called in code, ends the whole
             // application. Other reasons, such as setting DialogResult, close just this form.
-            if (e.CloseReason == CloseReason.UserClosing)
+            if (e.CloseReason == CloseReason.UserClosing && DialogResult != DialogResult.OK) // Mono reports a close by DialogResult as UserClosing
             {
                 Application.Exit();
             }
