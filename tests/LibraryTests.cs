@@ -51,11 +51,33 @@ namespace Elsavel.Tests
         [Fact]
         public void LoggingWritesToTheFileSinkOfTheAppConfig()
         {
-            string log = Path.Combine(Environment.CurrentDirectory, "logs", "tests.log");
-            Assert.True(Logging.Configure());
-            Logging.LogEvent("file sink check " + Guid.NewGuid());
-            Serilog.Log.CloseAndFlush();
-            Assert.Contains("file sink check", File.ReadAllText(log));
+            // A fresh application domain with its own app.config: Logging's settings are static
+            // and read once, so this runs the way a program's start does.
+            string folder = Path.Combine(Path.GetTempPath(), "elsavel-log-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            string config = Path.Combine(folder, "app.config");
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
+                .Replace("logs/tests.log", Path.Combine(folder, "agent.log")));
+            AppDomain domain = AppDomain.CreateDomain("logging", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = config
+            });
+            try
+            {
+                domain.DoCallBack(() =>
+                {
+                    Logging.Configure();
+                    Logging.LogEvent("file sink check");
+                    Serilog.Log.CloseAndFlush();
+                });
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+            Assert.Contains("file sink check", File.ReadAllText(Path.Combine(folder, "agent.log")));
+            Directory.Delete(folder, true);
         }
 
         [Fact]
