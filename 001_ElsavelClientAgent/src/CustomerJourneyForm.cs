@@ -637,7 +637,7 @@ namespace Elsavel.Client.Agent
 				return;
 			}
 
-			pnlPositiveSearchResults.BringToFront();
+			showSearchResults( SearchResults );
 		}
 
 		/// <summary>

@@ -48,7 +48,7 @@ namespace Elsavel.Client.Agent
 
         #region Form data fields
         private string _destinationData = string.Empty;
-        private DestinationType _destinationDataType;
+        private DestinationType _destinationDataType = DestinationType.PhoneNumber;
         private CallTransferMode _callTransferMode;
         /// <summary>
         /// -1 means no queue chosen.

@@ -413,8 +413,8 @@ namespace Elsavel.Client.Agent
                 Font oldSelectionFont = null;
                 Font oldRtfFont = txtCurrentCallInfo.SelectionFont;
 
-                // A styled font is created only when the style differs. It is restored and
-                // disposed after the text is written, while the colour is left as set.
+                // A styled font is created only when the style differs. It is restored after
+                // the text is written (not disposed: the written text keeps using it), while the colour is left as set.
                 if (txtCurrentCallInfo.SelectionFont.Style != fontStyle)
                 {
                     oldSelectionFont = new Font(txtCurrentCallInfo.SelectionFont, fontStyle);
@@ -428,7 +428,6 @@ namespace Elsavel.Client.Agent
                 if (oldSelectionFont != null)
                 {
                     txtCurrentCallInfo.SelectionFont = oldRtfFont;
-                    oldSelectionFont.Dispose();
                 }
             }
 

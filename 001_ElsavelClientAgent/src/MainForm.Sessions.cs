@@ -142,6 +142,9 @@ namespace Elsavel.Client.Agent
                 }
 
                 BeginInvoke(new MethodInvoker(() => registerNotificationToast("C." + chatSessionId, Globals.ResourceManager.GetString("MenuItemTextChat"), ToolTipIcon.None)));
+                // A customer's chat (its opener has no agent session) keeps the agent busy chatting.
+                if (string.IsNullOrEmpty(requestParameters.ElementAtOrDefault(1)))
+                    BeginInvoke(new MethodInvoker(() => enterBusyOnChattingMode(true)));
             }
             catch (Exception ex)
             {
@@ -228,6 +231,9 @@ namespace Elsavel.Client.Agent
                     {
                         _chatSessions.Remove(chatSessionId);
                     }
+                    // The last chat over, the agent wraps up.
+                    if (_currentInCallStatus == CallTransferStatus.BusyOnChatting && Globals.ActiveChatSessionCount == 0)
+                        enterWrapUpMode(false);
                 };
                 _chatSessions[chatSessionId] = chatThread;
             }

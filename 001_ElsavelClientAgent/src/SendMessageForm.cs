@@ -225,6 +225,8 @@ namespace Elsavel.Client.Agent
         {
             if (DialogResult != DialogResult.OK)
                 return;
+            // Mono closes the dialog before the accept button's Click handler runs.
+            _message = txtMessage.Text.Trim();
 
             // The message is checked before recipients, so only one warning shows per attempt, and
             // focus goes to the field at fault.

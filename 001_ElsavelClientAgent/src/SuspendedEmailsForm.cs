@@ -781,7 +781,7 @@ namespace Elsavel.Client.Agent
                         }
                         else
                         {
-                            lblFooter.Text = string.Format(Globals.ResourceManager.GetString("Msg207"), _suspendedEmailCache.Stats.TotalSuspendedEmail);
+                            lblFooter.Text = string.Format(Globals.ResourceManager.GetString("Msg208"), _suspendedEmailCache.Stats.TotalSuspendedEmail);
                         }
                     }
                     finally

@@ -78,7 +78,7 @@ namespace Elsavel.Stubs.VccServer
         {
             var s = S(p);
             string requestId = (string)p[1], number = (string)p[3];
-            if (string.IsNullOrWhiteSpace(number) || !number.Any(char.IsDigit)) return ErrorCode.FormatError;
+            if (string.IsNullOrWhiteSpace(number) || !number.Any(char.IsDigit) && !(number.Length > 1 && number[0] == '$' && number.EndsWith("$"))) return ErrorCode.FormatError; // $...$: a system dial string, e.g. the outbound agent message
             if (ActiveCall(s) != null) return ErrorCode.LineIsBusy;
             var c = new Call { Id = requestId, Agent = s, DstNumber = number, OrgName = (string)p[4], OrgNumber = (string)p[5], QueueName = string.Empty, Record = (bool)Queue(0)["Record"] };
             Calls.Add(c);
@@ -227,7 +227,8 @@ namespace Elsavel.Stubs.VccServer
             return ds;
         }
 
-        public DataSet GetItemDispSettingsByTeam(object[] p) => S(p) == null ? null : DispositionSettings("T" + (int)p[1]);
+        /// <summary>Team -1 is the agent's own team.</summary>
+        public DataSet GetItemDispSettingsByTeam(object[] p) => DispositionSettings("T" + ((int)p[1] < 0 ? S(p).User["TeamId"] : p[1]));
 
         public DataSet GetItemDispSettingsByQueue(object[] p) => S(p) == null ? null : DispositionSettings("Q" + (int)p[1]);
 
@@ -285,11 +286,12 @@ namespace Elsavel.Stubs.VccServer
         /// <summary>Keeps the caller's preferred agent, one entry per caller number.</summary>
         public ErrorCode UpdatePreferredAgentInfo(object[] p)
         {
-            S(p);
+            var s = S(p);
             var info = (PreferredAgentRoutingInfo)p[1];
             if (!(bool)Data.Tables["PreferredAgentSettings"].Rows[0]["IsEnabled"]) return ErrorCode.OperationIsDisabled;
             if (string.IsNullOrEmpty(info?.UserPhoneNumber)) return ErrorCode.FormatError;
             if (info.PreferredAgentId > 0 && Row("Users", $"AgentId = {info.PreferredAgentId}") == null) return ErrorCode.RecordNotFound;
+            if (info.PreferredAgentId == 0) info.PreferredAgentId = (int)s.User["AgentId"]; // 0: the agent asking
             Put(Row("PreferredAgentRouting", $"UserPhoneNumber = {Q(info.UserPhoneNumber)}") ?? Data.Tables["PreferredAgentRouting"].Rows.Add(), info);
             return ErrorCode.Success;
         }

@@ -326,12 +326,16 @@ namespace Elsavel.Stubs.VccServer
 
         #region Campaigns, feedback and time tracking
 
+        /// <summary>The contacts agents added to outbound campaigns, with the campaign's id.</summary>
+        public readonly List<KeyValuePair<Guid, OutboundCampaignContact>> CampaignContacts = new List<KeyValuePair<Guid, OutboundCampaignContact>>();
+
         public ErrorCode AddContactToOutboundCampaign(object[] p)
         {
             var s = S(p);
             var contact = (OutboundCampaignContact)p[2];
             if (Row("OutboundCampaigns", $"Id = '{(Guid)p[1]}'") == null) return ErrorCode.RecordNotFound;
             if (string.IsNullOrEmpty(contact?.PhoneNumber) && string.IsNullOrEmpty(contact?.EmailAddress)) return ErrorCode.FormatError;
+            CampaignContacts.Add(new KeyValuePair<Guid, OutboundCampaignContact>((Guid)p[1], contact));
             _log($"Campaign {p[1]}: {s.Username} added {contact.FirstName} {contact.LastName} {contact.PhoneNumber} {contact.EmailAddress}");
             return ErrorCode.Success;
         }
