@@ -30,6 +30,10 @@ namespace Elsavel.Tests
         {
             // The ports of the test's App.config, which the agent's service discovery reads.
             _server.Start(57180, 57100);
+            // Under Mono the test run may not read the test's App.config: set the two addresses the
+            // agent's settings take from it.
+            System.Configuration.ConfigurationManager.AppSettings["tcpServiceProviders"] = "127.0.0.1:57100";
+            Elsavel.Client.Agent.Properties.Settings.Default["Elsavel_Client_Agent_AgentWebService_VCCAgent"] = "http://127.0.0.1:57180/VCCAgent.asmx";
             _supervisor = new VCCAgent();
 
             Globals.ResourceManager = new Elsavel.Client.Agent.ResourceManager();
