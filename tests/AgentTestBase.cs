@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -25,19 +26,27 @@ namespace Elsavel.Tests
     {
         protected readonly VccServer _server = new VccServer(null, line => { });
         protected readonly VCCAgent _supervisor;
+        protected readonly string _config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "elsavel-test-" + Guid.NewGuid());
+        readonly string _oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         protected AgentTestBase()
         {
             // The ports of the test's App.config, which the agent's service discovery reads.
             _server.Start(57180, 57100);
-            // Under Mono the test run may not read the test's App.config: set the two addresses the
-            // agent's settings take from it.
-            System.Configuration.ConfigurationManager.AppSettings["tcpServiceProviders"] = "127.0.0.1:57100";
             Elsavel.Client.Agent.Properties.Settings.Default["Elsavel_Client_Agent_AgentWebService_VCCAgent"] = "http://127.0.0.1:57180/VCCAgent.asmx";
             _supervisor = new VCCAgent();
+            // Under Mono the stand-in's SOAP server and client swap in System.Web's configuration system, which
+            // does not read the test's App.config: the agent's reads are pointed back at it.
+            var configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var system = Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true);
+            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None));
+            configSystem.SetValue(null, system);
 
             Globals.ResourceManager = new Elsavel.Client.Agent.ResourceManager();
             Globals.EnvironmentSettings = new EnvironmentSettings();
+            // The agent's settings file goes to a folder of the test, away from the user's saved ones
+            // (ApplicationData follows XDG_CONFIG_HOME under Mono).
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _config);
             Globals.SettingsManager = new SettingsManager();
             Globals.SettingsManager.HotKeys = Globals.SettingsManager.DefaultHotKeys;
             Globals.AgentWebServiceStub = new AgentWebServiceStub();
@@ -49,12 +58,18 @@ namespace Elsavel.Tests
 
         public virtual void Dispose()
         {
+            // The main window signs out as at the program's exit, which frees its local ports.
+            if (Globals.MainWindow != null && Globals.IsUserSignedIn())
+                typeof(MainForm).GetMethod("signOut", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Globals.MainWindow, new object[] { false });
             Globals.MainWindow?.Dispose();
             Globals.MainWindow = null;
             if (Globals.IsUserSignedIn())
                 Globals.AgentWebServiceStub.CloseSession();
             _supervisor.Dispose();
             _server.Stop();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfig);
+            if (System.IO.Directory.Exists(_config))
+                System.IO.Directory.Delete(_config, true);
         }
 
         protected System.Data.DataRow[] bobsRow()
@@ -79,13 +94,84 @@ namespace Elsavel.Tests
         }
 
         /// <summary>Opens the main window after the sign-in, as RunMainWindow does.</summary>
-        protected static Form openMainWindow()
+        protected Form openMainWindow()
         {
             signIn();
             Globals.MainWindow = new MainForm();
             Globals.MainWindow.Show();
             pump(TimeSpan.FromSeconds(2));
+            // The main window opens its event channel in the background: the first run in a process takes longer.
+            for (int i = 0; i < 100 && !_server.Events.IsBound(Globals.AgentWebServiceStub.GetCurrentSessionId()); i++)
+                pump(TimeSpan.FromMilliseconds(100));
             return Globals.MainWindow;
+        }
+
+        protected const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        protected Session bob => _server.Operations.Sessions.Values.Single(s => s.Username == "bob");
+
+        protected Call lastCall
+        {
+            get { lock (_server.Operations) return _server.Operations.Calls.Last(); }
+        }
+
+        protected System.Data.DataRow stored(string table, string filter)
+        {
+            lock (_server.Operations) return _server.Operations.Row(table, filter);
+        }
+
+        protected static T field<T>(object o, string name) => (T)o.GetType().GetField(name, Private).GetValue(o);
+
+        protected static void click(object o, string item) => field<ToolStripItem>(o, item).PerformClick();
+
+        protected static void press(object o, string button) => field<Button>(o, button).PerformClick();
+
+        protected static void accept(Form f) => field<Elsavel.Client.Common.UserControls.IM.DialogPanel>(f, "dialogPanel").AcceptButton.PerformClick();
+
+        protected static void cancel(Form f) => field<Elsavel.Client.Common.UserControls.IM.DialogPanel>(f, "dialogPanel").CancelButton.PerformClick();
+
+        /// <summary>Picks the item by the text the combo shows.</summary>
+        protected static void pick(ComboBox combo, string text) => combo.SelectedIndex = combo.Items.Cast<object>().ToList().FindIndex(i => combo.GetItemText(i) == text);
+
+        protected static void until(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!done())
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out");
+                pump(TimeSpan.FromMilliseconds(100));
+            }
+        }
+
+        /// <summary>Acts on the window once it shows, modal ones included (a UI timer runs in the dialog's loop).</summary>
+        protected static void whenShown(Func<Form, bool> which, Action<Form> act)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && which(f));
+                if (form == null)
+                    return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        protected static void whenShown<T>(Action<T> act) where T : Form => whenShown(f => f is T, f => act((T)f));
+
+        /// <summary>Answers the next message box, handing its text on.</summary>
+        protected static void whenMessageBox(Action<string> read, DialogResult answer = DialogResult.OK) => whenShown(f => f.GetType().Name == "MessageBoxForm", f =>
+        {
+            read((string)f.GetType().GetField("msgbox_text", Private).GetValue(f));
+            f.DialogResult = answer;
+        });
+
+        protected static T shown<T>() where T : Form
+        {
+            T form = null;
+            until(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null);
+            return form;
         }
 
         protected static void pump(TimeSpan time)

@@ -247,7 +247,7 @@ namespace Elsavel.Stubs.VccServer
             {
                 NextCCAVersionAvailable = newer ? latest : from,
                 InstallMethod = newer ? InstallationMethod.UseZipFile : InstallationMethod.DisableInstallation,
-                DownloadUrl = newer ? (string)Account["DownloadUrl"] : null
+                DownloadUrl = newer ? OnThisServer((string)Account["DownloadUrl"]) : null
             };
         }
 

@@ -80,6 +80,9 @@ namespace Elsavel.Stubs.VccServer
 
         public int OperationCount => _contracts.Count / 2;
 
+        /// <summary>Files served on GET, by path; null for none.</summary>
+        public Func<string, byte[]> Download { get; set; }
+
         public void Start(int port)
         {
             _listener = new HttpListener();
@@ -110,12 +113,13 @@ namespace Elsavel.Stubs.VccServer
         {
             if (context.Request.HttpMethod != "POST")
             {
-                // A probe or a browser: a real .asmx would show its help page.
+                // A probe or a browser: a real .asmx would show its help page. A download is served.
                 _log($"HTTP {context.Request.HttpMethod} {context.Request.Url.AbsolutePath}");
-                var text = Encoding.UTF8.GetBytes($"VCCAgent web service stand-in: {OperationCount} SOAP 1.1 operations; POST requests with a SOAPAction header.");
+                var file = Download?.Invoke(context.Request.Url.AbsolutePath);
+                var text = file ?? Encoding.UTF8.GetBytes($"VCCAgent web service stand-in: {OperationCount} SOAP 1.1 operations; POST requests with a SOAPAction header.");
                 try
                 {
-                    context.Response.ContentType = "text/plain; charset=utf-8";
+                    context.Response.ContentType = file != null ? "application/octet-stream" : "text/plain; charset=utf-8";
                     context.Response.OutputStream.Write(text, 0, text.Length);
                     context.Response.Close();
                 }

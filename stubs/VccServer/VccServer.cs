@@ -34,7 +34,8 @@ namespace Elsavel.Stubs.VccServer
 
         public void Start(int soapPort = 57080, int tcpPort = 57000)
         {
-            _soap = new SoapEndpoint(Invoke, Log);
+            _soap = new SoapEndpoint(Invoke, Log) { Download = Operations.Download };
+            Operations.SoapPort = soapPort;
             _soap.Start(soapPort);
             Events.Start(tcpPort);
         }

@@ -501,8 +501,13 @@ namespace Elsavel.Client.Agent.Tcp
                processCommands();
             }
             // The next receive is posted only after processCommands has finished, so _tcpBuffer
-            // and _responseBuilder are only ever used by one read at a time.
-            if (_clientSocket != null)
+            // and _responseBuilder are only ever used by one read at a time. Zero bytes from a
+            // socket still held mean the server has closed the connection.
+            if (_clientSocket != null && len == 0)
+            {
+               terminateConnection("Connection closed by the server");
+            }
+            else if (_clientSocket != null)
             {
                _clientSocket.BeginReceive(
                   _tcpBuffer, 0, 8192, SocketFlags.None, onEndRead, null);
