@@ -415,9 +415,6 @@ namespace Elsavel.Client.Agent
                         break;
                     case ReleaseToSuspended:
                         result = Globals.AgentWebServiceStub.ReleaseAssignedMailToSuspendedEmails(MailInfo.Id, dtpDueDate.Value.Date);
-                        // The suspended emails' list shows it from now on, not after its cache expires.
-                        if (result == ErrorCode.Success)
-                            SuspendedEmailsForm.LoadSuspendedEmails(true);
                         break;
                     default:
                         if (!isClassificationComplete())

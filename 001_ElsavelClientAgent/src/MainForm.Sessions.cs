@@ -416,6 +416,9 @@ namespace Elsavel.Client.Agent
             var emailViewer = sender as EmailViewForm;
             if (emailViewer != null && emailViewer.DialogResult == DialogResult.OK)
             {
+                // A release to or from the suspended emails changes their list and menu now, not
+                // when the list's cache expires.
+                loadSuspendedEmails();
                 releaseCurrentEmail(emailViewer);
             }
             else
