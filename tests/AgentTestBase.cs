@@ -174,6 +174,15 @@ namespace Elsavel.Tests
             return form;
         }
 
+        /// <summary>Opens the main window and sets bob available from its toolbar.</summary>
+        protected Form available()
+        {
+            Form main = openMainWindow();
+            click(main, "btnInCallStatusAvailable");
+            until(() => bob.Status == CallTransferStatus.Available);
+            return main;
+        }
+
         protected static void pump(TimeSpan time)
         {
             DateTime until = DateTime.UtcNow + time;

@@ -56,14 +56,6 @@ namespace Elsavel.Tests
             next?.Invoke();
         });
 
-        Form available()
-        {
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
-            until(() => bob.Status == CallTransferStatus.Available);
-            return main;
-        }
-
         Call answered(Form main, string number, int queueId = 1)
         {
             if (bob.Status != CallTransferStatus.Available)

@@ -22,14 +22,6 @@ namespace Elsavel.Tests
     {
         static string[] cells(ListView list) => list.Items.Cast<ListViewItem>().SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()).Select(s => s.Text).ToArray();
 
-        Form available()
-        {
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
-            until(() => bob.Status == CallTransferStatus.Available);
-            return main;
-        }
-
         /// <summary>A call to bob, offered and answered as the stand-in does.</summary>
         Call answered(string number, int queueId)
         {
