@@ -320,23 +320,6 @@ namespace Elsavel.Client.Agent
                 Logging.LogEvent(string.Format("{0} Error closing main window", Globals.AgentWebServiceStub.GetCurrentSessionId()), ex);
             }
         }
-
-        /// <param name="e"></param>
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            base.OnFormClosing(e);
-            if (e.Cancel)
-            {
-                return;
-            }
-
-            // Only runs when no handler cancelled the close. A close by the user ends the whole
-            // application, not just this window.
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                Application.Exit();
-            }
-        }
         #endregion Form events
 
         #region Application events

@@ -155,6 +155,7 @@ namespace Elsavel.Client.Agent
         private void enterBusyOnCallMode()
         {
             setInCallStatus(CallTransferStatus.OnCall, 0, string.Empty);
+            _lastKnownCallIdEligibleForWarmTransfer = GetCurrentVoiceCallInformation()?.CallId;
 
             // No point in request changing status to Unavailable when already in a live call.
             // However, if user has email window open (due to call-back request), request

@@ -404,7 +404,7 @@ namespace Elsavel.Client.Agent
         private static string mailtoAddresses(string list)
         {
             InternetAddressList addresses;
-            if (string.IsNullOrWhiteSpace(list) || !InternetAddressList.TryParse(list.Trim().TrimEnd(';'), out addresses))
+            if (string.IsNullOrWhiteSpace(list) || !InternetAddressList.TryParse(list.Trim().TrimEnd(';').Replace(';', ','), out addresses))
             {
                 return string.Empty;
             }
@@ -437,22 +437,19 @@ namespace Elsavel.Client.Agent
 
         private void outboundCallsHistoryToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            showCallsHistory();
+            showCallsHistory(false);
         }
 
-        /// <summary>
-        /// The first commit has one history window, the one of the outbound calls.
-        /// </summary>
         private void inboundCallsHistoryToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            showCallsHistory();
+            showCallsHistory(true);
         }
 
-        private void showCallsHistory()
+        private void showCallsHistory(bool inbound)
         {
             try
             {
-                using (var historyForm = new OutboundCallsHistoryForm())
+                using (var historyForm = new OutboundCallsHistoryForm { Inbound = inbound })
                 {
                     internalShowDialog(historyForm);
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Xml.XPath;
 using System.Xml.Serialization;
@@ -37,6 +38,11 @@ namespace Elsavel.Client.Agent
         private System.Windows.Forms.Panel panel1;
         private Bevel bevel1;
         #endregion members
+        /// <summary>
+        /// Set before showing, the window lists the inbound calls instead, the caller's number and
+        /// name in the phone number column, with no Clear.
+        /// </summary>
+        public bool Inbound { get; set; }
         #region constructors
         public OutboundCallsHistoryForm()
         {
@@ -63,6 +69,11 @@ namespace Elsavel.Client.Agent
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            if (Inbound)
+            {
+                Text = Globals.ResourceManager.GetString("MenuItemTextInboundCallHistory");
+                btnClear.Visible = false;
+            }
             DisplayHistory();
         }
         #endregion events
@@ -77,7 +88,9 @@ namespace Elsavel.Client.Agent
             try
             {
                 lvHistory.Items.Clear();
-                List<CompletedDialoutInfo> history = Globals.SettingsManager.OutboundCallsHistory;
+                List<CompletedDialoutInfo> history = !Inbound ? Globals.SettingsManager.OutboundCallsHistory :
+                    Globals.SettingsManager.InboundCallsHistory?.Select(c => new CompletedDialoutInfo { StartDate = c.StartDate,
+                        EndDate = c.EndDate, ErrorCode = c.ErrorCode, PhoneNumber = (c.ANI + " " + c.CallerId).Trim() }).ToList();
                 // A null history is treated as empty, so the list is simply left cleared.
                 int cnt = history != null ? history.Count : 0;
                 for (int i = 0; i < cnt; ++i)

@@ -173,7 +173,7 @@ namespace Elsavel.Client.Agent
             this.AcceptButton = dialogPanel.AcceptButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
+            this.AutoSize = false;
             this.CancelButton = dialogPanel.CancelButton;
             this.ClientSize = new System.Drawing.Size(500, 292);
             this.Controls.Add(dialogPanel);

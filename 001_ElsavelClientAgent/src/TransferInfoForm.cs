@@ -317,6 +317,7 @@ namespace Elsavel.Client.Agent
 			nextLabelTop += OKCancelButtonWith / 10; // 8px separator above the buttons
 
             // set up OK button to validate and set the result
+			dialogPanel.AcceptButton.DialogResult = DialogResult.None;
 			dialogPanel.AcceptButton.Click += (o, e) =>
 			{
 				// Enter also lands here, since this button becomes the form's AcceptButton.

@@ -61,7 +61,7 @@ namespace Elsavel.Common
         Consult = 43,
         ReverseConsult = 44,
         Conference = 45,
-        PredictiveIncomingCall = 46,
+        PredictiveIncomingCall = BusyDialingOut,
         VoiceCallRinging = 47,
         VoiceCallInitialized = BusyOnCall,
         VoiceCallParked = 49,

@@ -494,7 +494,7 @@ namespace Elsavel.Client.Agent.Forms
                 lnkServerStatus.Text = Globals.ResourceManager.GetString("MsgLoading");
                 lnkConnectionSettings.Visible = false;
                 pnlCredentials.Visible = false;
-                pnlSplash.Visible = true;
+                pnlSplash.Visible = !Globals.NoSplash;
                 pnlSignInView.Visible = true;
                 // Both links stay disabled during discovery; SwitchToPromptForCredentialsView
                 // enables them again.
@@ -1119,6 +1119,7 @@ namespace Elsavel.Client.Agent.Forms
                 // because the probes read the lists stored by the Activate calls. A failure in any
                 // task surfaces from WaitAll as an AggregateException, which the catch logs, and
                 // discovery stops there.
+                if (!Globals.NoDiscovering)
                 Task.WaitAll(
                 Task.Factory.StartNew(() =>
                 {
@@ -1141,7 +1142,10 @@ namespace Elsavel.Client.Agent.Forms
 
                 // The probe results are discarded here. What counts is that the HTTP probe with
                 // updateSettings true sets CCAWSEndpoints, which isCCAWebServiceEndpointAvailable
-                // checks afterwards.
+                // checks afterwards. Without probing, the stored connections are used as they are.
+                if (Globals.NoProbing)
+                    Globals.AgentWebServiceStub.CCAWSEndpoints = Globals.SettingsManager.HttpAgentServiceProviderConnections;
+                else
                 Task.WaitAll(
                 Task.Factory.StartNew<bool>(() =>
                 {

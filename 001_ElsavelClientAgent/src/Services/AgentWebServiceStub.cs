@@ -27,7 +27,6 @@ namespace Elsavel.Client.Agent.Services
 		public AgentWebServiceStub()
 		{
 			_defaultTimeout = _ws.Timeout;
-			CCAWSEndpoints = Globals.SettingsManager?.HttpAgentServiceProviderConnections;
 		}
 
 		/// <summary>

@@ -126,7 +126,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 		{
 			// The activity is sent as the enum's integer value, not its name.
 			var pevt = new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/session/activitychanged?sessionid={1}&activityCode={2}&changereason={3}&availabilitycode={4}",
+				Url = string.Format("{0}session/activitychanged?sessionid={1}&activityCode={2}&changereason={3}&availabilitycode={4}",
 					EventsPostUrl,
 					GetUrlFriendlyString(sessionId), GetUrlFriendlyString(((int)activity).ToString()), GetUrlFriendlyString(changeReason), GetUrlFriendlyString(availabilityCode.ToString())),
 				MaxAttempts = ConfigOptions.SendEventMaxAttempts,
@@ -140,11 +140,11 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 			// Classification fields travel in PostData instead of the query string. The work item
 			// type is sent as its byte value.
 			var pevt = new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/session/itemclassified", EventsPostUrl),
+				Url = string.Format("{0}session/itemclassified", EventsPostUrl),
 				MaxAttempts = ConfigOptions.SendEventMaxAttempts,
 				MsTimeout = ConfigOptions.SendEventMsTimeout,
 				RetryInterval = TimeSpan.FromMilliseconds(500),
-				PostData = string.Format("sessionid={0}&username={1}&w={2}&wt={3}&ct={4}&ctref1={5}&ctref2={6}&ctref3={7}&ms={8}&ss={9}&ssd={10}&res={11}&flag={12}&flagreason{13}&notes={14}",
+				PostData = string.Format("sessionid={0}&username={1}&w={2}&wt={3}&ct={4}&ctref1={5}&ctref2={6}&ctref3={7}&ms={8}&ss={9}&ssd={10}&res={11}&flag={12}&flagreason={13}&notes={14}",
 				GetUrlFriendlyString(sessionId), GetUrlFriendlyString(username),
 				GetUrlFriendlyString(workItemId), GetUrlFriendlyString(((byte)workItemTypeId).ToString()),
 				GetUrlFriendlyString(idi.CallerType), GetUrlFriendlyString(idi.CallerTypeRefNo1), GetUrlFriendlyString(idi.CallerTypeRefNo2), GetUrlFriendlyString(idi.CallerTypeRefNo3),
@@ -156,7 +156,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 		protected override void InternalRaiseSignedOutEvent(string sessionId)
 		{
 			EnqueueCrmEvent(new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/session/closed?sessionid={1}", EventsPostUrl,
+				Url = string.Format("{0}session/closed?sessionid={1}", EventsPostUrl,
 					GetUrlFriendlyString(sessionId)),
 				MaxAttempts = ConfigOptions.SendEventMaxAttempts,
 				MsTimeout = ConfigOptions.SendEventMsTimeout,
@@ -171,7 +171,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 		protected override void InternalRaiseChatSessionStartedEvent(string sessionId, string username, DateTime startDateUtc, UIChatInfo chatInfo)
 		{
 			var pevt = new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/chat/chatstarted?sessionid={1}&username={2}&chatSessionId={3}&peerFullName={4}&startDateUtc={5}",
+				Url = string.Format("{0}chat/chatstarted?sessionid={1}&username={2}&chatSessionId={3}&peerFullName={4}&startDateUtc={5}",
 					EventsPostUrl,
 					GetUrlFriendlyString(sessionId), GetUrlFriendlyString(username), GetUrlFriendlyString(chatInfo.ChatSessionId), GetUrlFriendlyString(chatInfo.PeerFullName), GetUrlFriendlyString(startDateUtc.ToString())),
 				MaxAttempts = ConfigOptions.SendEventMaxAttempts,
@@ -186,7 +186,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 			// The transcript travels in PostData, not the URL. Duration is truncated to whole
 			// seconds, so 90.7 s is sent as 90.
 			var pevt = new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/session/chatcompleted", EventsPostUrl),
+				Url = string.Format("{0}session/chatcompleted", EventsPostUrl),
 				MaxAttempts = ConfigOptions.SendEventMaxAttempts,
 				MsTimeout = ConfigOptions.SendEventMsTimeout,
 				RetryInterval = TimeSpan.FromMilliseconds(500),
@@ -207,7 +207,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 		protected override void InternalRaiseEmailSessionStartedEvent(string sessionId, string username, Agent.AgentWebService.MailInfo mailInfo, MimeMessage mimeInfo)
 		{
 			var pevt = new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/email/emailstarted?sessionid={1}&username={2}&mailid={3}&from={4}&to={5}&subject={6}&date={7}&messageid={8}&inreplyto={9}&importance={10}&cc={11}&priority={12}&sender={13}",
+				Url = string.Format("{0}email/emailstarted?sessionid={1}&username={2}&mailid={3}&from={4}&to={5}&subject={6}&date={7}&messageid={8}&inreplyto={9}&importance={10}&cc={11}&priority={12}&sender={13}",
 					EventsPostUrl,
 					GetUrlFriendlyString(sessionId), GetUrlFriendlyString(username),
 					GetUrlFriendlyString(mailInfo.Id), GetUrlFriendlyString(mimeInfo.From.ToString()), GetUrlFriendlyString(mimeInfo.To.ToString()), GetUrlFriendlyString(mimeInfo.Subject), GetUrlFriendlyString(mimeInfo.Date.ToString()),
@@ -227,7 +227,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.Http
 		protected override void InternalRaiseEmailSessionCompletedEvent(string sessionId, string username, Agent.AgentWebService.MailInfo mailInfo, MimeMessage mimeInfo)
 		{
 			var pevt = new PendingCrmConnEvent() {
-				Url = string.Format("{0}cccon/email/emailcompleted?sessionid={1}&username={2}&mailid={3}&from={4}&to={5}&subject={6}&date={7}&messageid={8}&inreplyto={9}&importance={10}&cc={11}&priority={12}&sender={13}",
+				Url = string.Format("{0}email/emailcompleted?sessionid={1}&username={2}&mailid={3}&from={4}&to={5}&subject={6}&date={7}&messageid={8}&inreplyto={9}&importance={10}&cc={11}&priority={12}&sender={13}",
 					EventsPostUrl,
 					GetUrlFriendlyString(sessionId), GetUrlFriendlyString(username),
 					GetUrlFriendlyString(mailInfo.Id), GetUrlFriendlyString(mimeInfo.From.ToString()), GetUrlFriendlyString(mimeInfo.To.ToString()), GetUrlFriendlyString(mimeInfo.Subject), GetUrlFriendlyString(mimeInfo.Date.ToString()),
