@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Elsavel.Client.Agent;
 using Elsavel.Client.Agent.AgentWebService;
 using Elsavel.Client.Agent.Forms;
-using Elsavel.Client.Agent.Services;
-using Elsavel.Client.Agent.Settings;
 using Elsavel.Stubs.VccServer;
 using Xunit;
 
@@ -18,8 +16,8 @@ using Xunit;
 namespace Elsavel.Tests
 {
     /// <summary>
-    /// The program itself against the stand-in server: Globals set up as ExecuteApplication does,
-    /// the sign-in window's own sign-in, then the main window.
+    /// The program itself against the stand-in server: set up by the program's own start
+    /// (Globals.Initialize), the sign-in window's own sign-in, then the main window.
     /// </summary>
     [Collection("Agent")]
     public abstract class AgentTestBase : IDisposable
@@ -42,18 +40,40 @@ namespace Elsavel.Tests
             system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None));
             configSystem.SetValue(null, system);
 
-            Globals.ResourceManager = new Elsavel.Client.Agent.ResourceManager();
-            Globals.EnvironmentSettings = new EnvironmentSettings();
             // The agent's settings file goes to a folder of the test, away from the user's saved ones
             // (ApplicationData follows XDG_CONFIG_HOME under Mono).
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _config);
-            Globals.SettingsManager = new SettingsManager();
-            Globals.SettingsManager.HotKeys = Globals.SettingsManager.DefaultHotKeys;
-            Globals.AgentWebServiceStub = new AgentWebServiceStub();
-            Globals.LogonClientId = "demo";
-            Globals.LogonUserName = "bob";
-            Globals.LogonPassword = "bob123";
-            Globals.LogonPhoneExt = "2002";
+            Globals.Initialize(CommandLine);
+
+            // The stand-in's lines (one per request and event), to read what reached it.
+            Action<string> log = line => { lock (_serverLog) _serverLog.Add(line); };
+            foreach (object part in new[] { _server.Operations, _server.Events, typeof(VccServer).GetField("_soap", Private).GetValue(_server) })
+                part.GetType().GetField("_log", Private).SetValue(part, log);
+        }
+
+        /// <summary>The program's start as the tests make it: bob's unattended sign-in.</summary>
+        protected static readonly string[] CommandLine = { "/clientId:demo", "/user:bob", "/pwd:bob123", "/phoneExt:2002" };
+
+        readonly System.Collections.Generic.List<string> _serverLog = new System.Collections.Generic.List<string>();
+
+        protected string[] serverLog(string part)
+        {
+            lock (_serverLog)
+                return _serverLog.Where(l => l.Contains(part)).ToArray();
+        }
+
+        readonly string _path = Environment.GetEnvironmentVariable("PATH");
+        readonly string _urlacl = System.IO.Path.GetTempFileName();
+
+        /// <summary>The netsh stand-in on the PATH, registering URLs (the call-control API's, the local CRM's) in a file of this test.</summary>
+        protected string useNetsh()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir, "stubs", "netsh")))
+                dir = System.IO.Path.GetDirectoryName(dir);
+            Environment.SetEnvironmentVariable("PATH", System.IO.Path.Combine(dir, "stubs", "netsh") + System.IO.Path.PathSeparator + _path);
+            Environment.SetEnvironmentVariable("NETSH_URLACL_FILE", _urlacl);
+            return _urlacl;
         }
 
         public virtual void Dispose()
@@ -68,6 +88,10 @@ namespace Elsavel.Tests
             _supervisor.Dispose();
             _server.Stop();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfig);
+            Globals.NoSplash = Globals.NoDiscovering = Globals.NoProbing = false;
+            Environment.SetEnvironmentVariable("PATH", _path);
+            Environment.SetEnvironmentVariable("NETSH_URLACL_FILE", null);
+            System.IO.File.Delete(_urlacl);
             if (System.IO.Directory.Exists(_config))
                 System.IO.Directory.Delete(_config, true);
         }
@@ -91,6 +115,17 @@ namespace Elsavel.Tests
             using (var login = new LoginView())
                 login.Show();
             Assert.True(Globals.IsUserSignedIn());
+        }
+
+        /// <summary>The sign-in window as the program shows it without credentials on its command line.</summary>
+        protected static LoginView showSignInWindow()
+        {
+            Globals.LogonUserName = Globals.LogonPassword = Globals.LogonPhoneExt = null;
+            var login = new LoginView();
+            login.Show();
+            for (int i = 0; i < 50 && !field<Panel>(login, "pnlCredentials").Visible; i++)
+                pump(TimeSpan.FromSeconds(0.2));
+            return login;
         }
 
         /// <summary>Opens the main window after the sign-in, as RunMainWindow does.</summary>

@@ -24,8 +24,7 @@ namespace Elsavel.Tests
     /// </summary>
     public class CallControlJobTests : AgentTestBase
     {
-        readonly string _urlacl = Path.GetTempFileName();
-        readonly string _path = Environment.GetEnvironmentVariable("PATH");
+        readonly string _urlacl;
 
         public CallControlJobTests()
         {
@@ -33,20 +32,7 @@ namespace Elsavel.Tests
             lock (_server.Operations)
                 foreach (DataRow mode in _server.Operations.Data.Tables["DispositionModes"].Rows)
                     mode["DispositionMode"] = 1;
-            // The netsh stand-in registers the call-control API's URL, in a file of this test.
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "netsh")))
-                dir = Path.GetDirectoryName(dir);
-            Environment.SetEnvironmentVariable("PATH", Path.Combine(dir, "stubs", "netsh") + Path.PathSeparator + _path);
-            Environment.SetEnvironmentVariable("NETSH_URLACL_FILE", _urlacl);
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            Environment.SetEnvironmentVariable("PATH", _path);
-            Environment.SetEnvironmentVariable("NETSH_URLACL_FILE", null);
-            File.Delete(_urlacl);
+            _urlacl = useNetsh();
         }
 
         /// <summary>Answers the next message box with the button of that text, then runs next.</summary>
@@ -136,8 +122,9 @@ namespace Elsavel.Tests
         {
             Form main = available();
             Call call = answered(main, "5550401");
+            string required = null;
+            bool stayed = false;
 
-            answer("Yes");
             transfer(main, f =>
             {
                 field<ImRadioButton>(f, "btnQueue").Checked = true;
@@ -145,6 +132,10 @@ namespace Elsavel.Tests
                 queues.FocusedItem = queues.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 2);
                 whenShown<TransferInfoForm>(notes =>
                 {
+                    // Without the required account number the window says so and stays.
+                    whenMessageBox(t => required = t);
+                    accept(notes);
+                    stayed = notes.Visible;
                     notes.Controls["7a1c0c1e-0001-4d6e-9a51-5b1f00000001"].Text = "A-100";
                     ((ComboBox)notes.Controls["7a1c0c1e-0002-4d6e-9a51-5b1f00000002"]).SelectedIndex = 1;
                     notes.Controls["7a1c0c1e-0003-4d6e-9a51-5b1f00000003"].Text = "Wants a refund";
@@ -152,8 +143,11 @@ namespace Elsavel.Tests
                 });
                 Assert.True(field<LinkLabel>(f, "lnkTransferInfo").Visible);
                 typeof(ForwardCallForm).GetMethod("lnkTransferInfo_LinkClicked", Private).Invoke(f, new object[] { null, null });
+                answer("Yes");
             });
             until(() => call.State == "transferred");
+            Assert.Equal(string.Format(Globals.ResourceManager.GetString("Msg112"), "Account number"), required);
+            Assert.True(stayed);
             Assert.Equal("Support", call.TransferredTo);
             Assert.Equal(new[] { "bob@2002", "A-100", "Technical", "Wants a refund" }, call.TransferInfo.Fields.Select(x => x.Data));
 
@@ -205,6 +199,26 @@ namespace Elsavel.Tests
             click(main, "btnTransferCall");
             Assert.Equal("5550888", number);
             Assert.Equal("connected", lastCall.State);
+
+            // A dial-out's caller side is the dial-out's own call, apart from the third party.
+            click(main, "btnEndCall");
+            until(() => bob.Status != CallTransferStatus.BusyOnCall);
+            whenShown<DialoutForm>(f =>
+            {
+                field<ComboBox>(f, "cmbMyCallerId").SelectedIndex = 0;
+                field<Control>(f, "txtDestination").Text = "5550303";
+                f.DialogResult = DialogResult.OK;
+            });
+            click(main, "btnDialout");
+            until(() => bob.Status == CallTransferStatus.BusyOnCall && lastCall.State == "connected");
+            Call dialout = lastCall;
+            whenShown<ControlledTransferConfirmationForm>(w =>
+            {
+                field<ImButton>(w, "btnTalkToCaller").PerformClick();
+                field<ImButton>(w, "btnAbort").PerformClick();
+            });
+            transfer(main, warm);
+            Assert.Single(serverLog("SOAP UpdateOutboundControlledTransferAudioPath("), l => l.EndsWith($"\"{dialout.Id}\", \"{dialout.Id}\") -> Success"));
         }
 
         [Fact]
@@ -213,15 +227,24 @@ namespace Elsavel.Tests
             Form main = available();
             Call call = answered(main, "5550401");
             var addCall = field<ToolStripSplitButton>(main, "btnAdd3WayCall");
+            string talking = null;
 
             whenShown<ForwardCallForm>(f =>
             {
                 field<ComboBox>(f, "cmbTelNo").Text = "5550301";
-                whenShown<ControlledTransferConfirmationForm>(w => field<ImButton>(w, "btnComplete").PerformClick());
+                whenShown<ControlledTransferConfirmationForm>(w =>
+                {
+                    field<ImButton>(w, "btnTalkToCaller").PerformClick();
+                    talking = field<ImLabel>(w, "lblStatus").Text;
+                    field<ImButton>(w, "btnComplete").PerformClick();
+                });
                 answer("OK");
                 accept(f);
             });
             addCall.PerformButtonClick();
+            // The caller's side is its call's leg.
+            Assert.Equal(Globals.ResourceManager.GetString("MsgTalkingToCaller"), talking);
+            Assert.Single(serverLog($"SOAP Update3WayCallingAudioPath(\"{Globals.AgentWebServiceStub.GetCurrentSessionId()}\""), l => l.Contains($"\"{call.Id}\") -> Success"));
             Assert.Equal("5550301", call.Parties.Single()[2]);
             var parties = addCall.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
             Assert.Equal(2, parties.Length);
@@ -316,9 +339,12 @@ namespace Elsavel.Tests
                 return sent.Result;
             }
 
-            Assert.Contains("\"errorCode\":0", post("dial?dest=5550777&orgName=Sales&orgNumber=5550100"));
-            until(() => bob.Status == CallTransferStatus.BusyOnCall && lastCall.State == "connected");
+            // A sync dial answers once the call connects, with its id.
+            string dialed = post("dial?dest=5550777&orgName=Sales&orgNumber=5550100&mode=sync");
             Call call = lastCall;
+            Assert.Equal("connected", call.State);
+            Assert.Contains($"\"callID\":\"{call.Id}\"", dialed);
+            Assert.Contains("\"errorCode\":0", dialed);
             Assert.Equal("5550777", call.DstNumber);
 
             post("voicecall/mute");

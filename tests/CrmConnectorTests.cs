@@ -1,46 +1,49 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
+using System.Windows.Forms;
 using Elsavel.Client.Agent;
-using Elsavel.Client.Agent.VoiceCall;
+using Elsavel.Client.Agent.AgentWebService;
 using Xunit;
 
 namespace Elsavel.Tests
 {
     /// <summary>
-    /// Each CRM connector, picked through Globals.InitializeCrmConnector from the settings the
-    /// server returns, takes the agent's events to where it sends them: files in a drop folder, or
-    /// requests to a local or remote HTTP listener.
+    /// The HTTP CRM connectors as the main window starts them at sign-in, from the CRM settings
+    /// the stand-in returns, take the agent's events to a local or a remote listener. (The file
+    /// connector is in UpkeepJobTests.)
     /// </summary>
-    public class CrmConnectorTests
+    public class CrmConnectorTests : AgentTestBase
     {
-        public CrmConnectorTests()
+        readonly List<string> _paths = new List<string>();
+
+        /// <summary>Sets the stand-in's CRM settings, which the main window reads at sign-in.</summary>
+        void crmSettings(params string[] nameValues)
         {
-            // The program creates its settings at start; the connectors' default folder is there.
-            Globals.SettingsManager = Globals.SettingsManager ?? new Elsavel.Client.Agent.Settings.SettingsManager();
+            lock (_server.Operations)
+            {
+                DataTable table = _server.Operations.Data.Tables["CrmConnectorSettings"];
+                for (int i = 0; i < nameValues.Length; i += 2)
+                    (table.Select($"SettingName = '{nameValues[i]}'").FirstOrDefault() ?? table.Rows.Add(nameValues[i]))["SettingValue"] = nameValues[i + 1];
+            }
         }
 
-        private static DataSet crmSettings(params string[] nameValues)
+        static HttpListener listen(string prefix)
         {
-            var table = new DataTable("CrmConnectorSettings");
-            table.Columns.Add("SettingName");
-            table.Columns.Add("SettingValue");
-            for (int i = 0; i < nameValues.Length; i += 2)
-                table.Rows.Add(nameValues[i], nameValues[i + 1]);
-            var ds = new DataSet();
-            ds.Tables.Add(table);
-            return ds;
+            var listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            return listener;
         }
 
-        private static int freePort()
+        static int freePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -49,152 +52,77 @@ namespace Elsavel.Tests
             return port;
         }
 
-        private static IncomingVoiceCallInformation ringingCall()
-        {
-            return new IncomingVoiceCallInformation() { CallId = "c-1", OrgNumber = "5551234", OrgName = "Bob Caller", DstNumber = "800", QueueName = "Sales" };
-        }
-
         /// <summary>
-        /// Answers each request with 200 and returns its path, query and form body.
+        /// Answers each request with 200 until one that which takes, and returns its query and form
+        /// body; the paths of all are kept.
         /// </summary>
-        private static (string Path, NameValueCollection Query, NameValueCollection Form) receive(HttpListener listener)
+        (NameValueCollection Query, NameValueCollection Form) receive(HttpListener listener, Func<string, NameValueCollection, bool> which)
         {
-            Task<HttpListenerContext> next = listener.GetContextAsync();
-            Assert.True(next.Wait(15000), "no request reached the listener");
-            HttpListenerContext ctx = next.Result;
-            string body;
-            using (var reader = new StreamReader(ctx.Request.InputStream))
-                body = reader.ReadToEnd();
-            ctx.Response.StatusCode = 200;
-            ctx.Response.Close();
-            return (ctx.Request.Url.AbsolutePath, HttpUtility.ParseQueryString(ctx.Request.Url.Query), HttpUtility.ParseQueryString(body));
-        }
-
-        [Fact]
-        public void CrmConnectorFileBasedWritesEachEventToTheDropFolder()
-        {
-            string workDir = Path.Combine(Path.GetTempPath(), "crmconn-" + Guid.NewGuid().ToString("N"));
-            try
+            while (true)
             {
-                using (DataSet ds = crmSettings("ConnectorType", "File", "WorkingDirectory", workDir, "CrmUrl", "https://crm.example.test"))
-                    Globals.InitializeCrmConnector(ds);
-                Assert.NotNull(Globals.CrmConnectorManager);
-                Globals.CrmConnectorManager.RaiseSignedInEvent("s-1", "alice", "1001");
-                Globals.CrmConnectorManager.RaiseCallRingingEvent("s-1", ringingCall(), "ivr=7");
-
-                string drop = Path.Combine(workDir, "cccon", "exchange", "drop");
-                string[] files = new string[0];
-                for (int i = 0; i < 100 && files.Length < 3; i++, Thread.Sleep(100))
-                    files = Directory.Exists(drop) ? Directory.GetFiles(drop).OrderBy(f => f).ToArray() : files;
-                Assert.Equal(3, files.Length);
-                Assert.StartsWith("000000001-", Path.GetFileName(files[0]));
-                string[] texts = files.Select(File.ReadAllText).ToArray();
-                Assert.Contains("\"eventTypeId\":1,", texts[0]);
-                Assert.Contains("{\"Name\":\"CrmUrl\",\"Value\":\"https://crm.example.test\"}", texts[0]);
-                Assert.Equal("{\"eventTypeId\":10,\"sessionid\":\"s-1\",\"username\":\"alice\",\"phoneNumber\":\"1001\"}", texts[1]);
-                Assert.Contains("\"eventTypeId\":20,", texts[2]);
-                Assert.Contains("\"CallId\":\"c-1\"", texts[2]);
-                Assert.Contains("\"ivrData\":\"ivr=7\"", texts[2]);
-            }
-            finally
-            {
-                Globals.UninitializeCrmConnector();
-                if (Directory.Exists(workDir))
-                    Directory.Delete(workDir, true);
+                Task<HttpListenerContext> next = listener.GetContextAsync();
+                until(() => next.IsCompleted, 15);
+                HttpListenerContext ctx = next.Result;
+                string body;
+                using (var reader = new StreamReader(ctx.Request.InputStream))
+                    body = reader.ReadToEnd();
+                ctx.Response.StatusCode = 200;
+                ctx.Response.Close();
+                _paths.Add(ctx.Request.Url.AbsolutePath);
+                NameValueCollection query = HttpUtility.ParseQueryString(ctx.Request.Url.Query);
+                if (which(ctx.Request.Url.AbsolutePath, query))
+                    return (query, HttpUtility.ParseQueryString(body));
             }
         }
 
+        static ItemDispositionInformationEx flagged => new ItemDispositionInformationEx { MainSubject = "Billing", Notes = "paid & closed", FlagToSupervisor = true, FlagToSupervisorReason = "Escalation" };
+
         [Fact]
-        public void CrmConnectorLocalHttpPostsToTheCrmOnThisMachine()
+        public void LocalHttpConnectorPostsEveryEventUnderItsBaseUrl()
         {
+            useNetsh();
             int port = freePort();
-            // A netsh that reports the connector's URL as registered, as the real one does once the
-            // agent has registered it.
-            string binDir = Path.Combine(Path.GetTempPath(), "crmconn-netsh-" + port);
-            Directory.CreateDirectory(binDir);
-            string netsh = Path.Combine(binDir, "netsh");
-            File.WriteAllText(netsh, "#!/bin/sh\necho \"    Reserved URL            : http://*:" + port + "/cccon/\"\n");
-            Process.Start("chmod", "+x " + netsh).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", binDir + Path.PathSeparator + path);
-
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://localhost:" + port + "/cccon/");
-            listener.Start();
-            try
+            crmSettings("ConnectorType", "LocalHttp", "Port", port.ToString(), "CrmUrl", "https://crm.example.test");
+            using (HttpListener listener = listen($"http://localhost:{port}/cccon/"))
             {
-                using (DataSet ds = crmSettings("ConnectorType", "LocalHttp", "Port", port.ToString(), "CrmUrl", "https://crm.example.test"))
-                    Globals.InitializeCrmConnector(ds);
-                Assert.NotNull(Globals.CrmConnectorManager);
+                Form main = openMainWindow();
+                Assert.Equal("https://crm.example.test", receive(listener, (p, q) => p.EndsWith("/setup")).Query["CrmUrl"]);
+                var opened = receive(listener, (p, q) => p.EndsWith("/session/opened")).Query;
+                Assert.Equal(new[] { "bob", "2002" }, new[] { opened["username"], opened["phoneNumber"] });
 
-                var setup = receive(listener);
-                Assert.Equal("/cccon/setup", setup.Path);
-                Assert.Equal("https://crm.example.test", setup.Query["CrmUrl"]);
+                click(main, "btnInCallStatusAvailable");
+                Assert.Equal(((int)CallTransferStatus.Available).ToString(), receive(listener, (p, q) => p.EndsWith("/session/activitychanged") && q["availabilitycode"] != "0").Query["activityCode"]);
 
-                Globals.CrmConnectorManager.RaiseSignedInEvent("s-1", "alice smith", "1001");
-                var signedIn = receive(listener);
-                Assert.Equal("/cccon/session/opened", signedIn.Path);
-                Assert.Equal("alice smith", signedIn.Query["username"]);
-                Assert.Equal("1001", signedIn.Query["phoneNumber"]);
-                Assert.Equal("s-1", signedIn.Query["sessionid"]);
-
-                Globals.CrmConnectorManager.RaiseCallRingingEvent("s-1", ringingCall(), "ivr=7");
-                var ringing = receive(listener);
-                Assert.Equal("/cccon/call/ringing", ringing.Path);
-                Assert.Equal("c-1", ringing.Query["callid"]);
-                Assert.Equal("5551234", ringing.Query["ani"]);
-                Assert.Equal("ivr=7", ringing.Query["ivrdata"]);
+                Globals.CrmConnectorManager.RaiseWorkItemClassifiedEvent(Globals.AgentWebServiceStub.GetCurrentSessionId(), "bob", "c-1", WorkItemType.IncomingCall, flagged);
+                var classified = receive(listener, (p, q) => p.EndsWith("/session/itemclassified")).Form;
+                Assert.Equal(new[] { "c-1", "Billing", "1", "Escalation", "paid & closed" }, new[] { "w", "ms", "flag", "flagreason", "notes" }.Select(k => classified[k]));
             }
-            finally
-            {
-                Globals.UninitializeCrmConnector();
-                listener.Close();
-                Environment.SetEnvironmentVariable("PATH", path);
-                Directory.Delete(binDir, true);
-            }
+            // Every event under the one base.
+            Assert.All(_paths, p => Assert.Matches("^/cccon/(setup|session|call|chat|email)", p));
         }
 
         [Fact]
-        public void CrmConnectorRemoteHttpPostsToTheConnectionString()
+        public void RemoteHttpConnectorPostsToTheConnectionString()
         {
-            int port = freePort();
-            string url = "http://127.0.0.1:" + port + "/crm/events/";
-            var listener = new HttpListener();
-            listener.Prefixes.Add(url);
-            listener.Start();
-            try
+            string url = $"http://127.0.0.1:{freePort()}/crm/events/";
+            crmSettings("ConnectorType", "RemoteHttp", "ConnectionString", url, "SendEventMaxAttempts", "2");
+            using (HttpListener listener = listen(url))
             {
-                using (DataSet ds = crmSettings("ConnectorType", "RemoteHttp", "ConnectionString", url, "SendEventMaxAttempts", "2"))
-                    Globals.InitializeCrmConnector(ds);
-                Assert.NotNull(Globals.CrmConnectorManager);
+                openMainWindow();
+                Assert.Equal("RemoteHttp", receive(listener, (p, q) => q["actionid"] == "1").Query["ConnectorType"]);
+                var signedIn = receive(listener, (p, q) => q["actionid"] == "10").Query;
+                Assert.Equal("bob", signedIn["username"]);
+                Assert.True(Guid.TryParse(signedIn["rqid"], out _));
 
-                var setup = receive(listener);
-                Assert.Equal("1", setup.Query["actionid"]);
-                Assert.Equal("RemoteHttp", setup.Query["ConnectorType"]);
+                string sid = Globals.AgentWebServiceStub.GetCurrentSessionId();
+                Globals.CrmConnectorManager.RaiseWorkItemClassifiedEvent(sid, "bob", "c-1", WorkItemType.IncomingCall, flagged);
+                var classified = receive(listener, (p, q) => q["actionid"] == "40").Form;
+                Assert.Equal(new[] { "c-1", "Billing", "paid & closed" }, new[] { "w", "ms", "notes" }.Select(k => classified[k]));
 
-                Globals.CrmConnectorManager.RaiseSignedInEvent("s-1", "alice", "1001");
-                var signedIn = receive(listener);
-                Assert.Equal("/crm/events/", signedIn.Path);
-                Assert.Equal("10", signedIn.Query["actionid"]);
-                Assert.Equal("alice", signedIn.Query["username"]);
-                Assert.True(Guid.TryParse(signedIn.Query["rqid"], out _));
-
-                Globals.CrmConnectorManager.RaiseWorkItemClassifiedEvent("s-1", "alice", "c-1", Elsavel.Client.Agent.AgentWebService.WorkItemType.IncomingCall,
-                    new Elsavel.Client.Agent.AgentWebService.ItemDispositionInformationEx() { MainSubject = "Billing", Notes = "paid & closed" });
-                var classified = receive(listener);
-                Assert.Equal("40", classified.Query["actionid"]);
-                Assert.Equal("c-1", classified.Form["w"]);
-                Assert.Equal("Billing", classified.Form["ms"]);
-                Assert.Equal("paid & closed", classified.Form["notes"]);
-
-                Globals.CrmConnectorManager.RaiseSignedOutEvent("s-1");
-                Assert.Equal("11", receive(listener).Query["actionid"]);
+                Globals.CrmConnectorManager.RaiseSignedOutEvent(sid);
+                receive(listener, (p, q) => q["actionid"] == "11");
             }
-            finally
-            {
-                Globals.UninitializeCrmConnector();
-                listener.Close();
-            }
+            Assert.All(_paths, p => Assert.Equal("/crm/events/", p));
         }
     }
 }

@@ -105,6 +105,37 @@ namespace Elsavel.Tests
         }
 
         [Fact]
+        public void CreateEmailHandsEveryPickedContactToTheMailProgram()
+        {
+            Form main = openMainWindow();
+            // Mono's shell open runs the address as a command found on the PATH: a mail program that
+            // takes only this address, with every contact in its field.
+            string dir = System.IO.Path.Combine(_config, "mail"), opened = System.IO.Path.Combine(dir, "opened");
+            string address = "mailto:dana%40example.test,evan%40example.test?cc=evan%40example.test&bcc=dana%40example.test";
+            System.IO.Directory.CreateDirectory(dir);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, address), "#!/bin/sh\ntouch " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + System.IO.Path.Combine(dir, address) + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", dir + System.IO.Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+
+            whenShown<EmailContactListForm>(f =>
+            {
+                var contacts = field<ListView>(f, "lvContacts");
+                void add(string button, params string[] firstNames)
+                {
+                    foreach (ListViewItem item in contacts.Items)
+                        item.Selected = firstNames.Contains(item.Text);
+                    field<Button>(f, button).PerformClick();
+                }
+                add("btnTo", "Dana", "Evan");
+                add("btnCc", "Evan");
+                add("btnBcc", "Dana");
+                f.DialogResult = DialogResult.OK;
+            });
+            click(main, "menuSessionCreateEmail");
+            until(() => System.IO.File.Exists(opened));
+        }
+
+        [Fact]
         public void TextMessagesAreShownAnsweredAndSentToChosenAgents()
         {
             Form main = openMainWindow();

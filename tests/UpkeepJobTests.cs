@@ -20,16 +20,9 @@ namespace Elsavel.Tests
     /// </summary>
     public class UpkeepJobTests : AgentTestBase
     {
-        readonly List<string> _serverLog = new List<string>();
-
         public UpkeepJobTests()
         {
             stopScreenRecording();
-
-            // The stand-in's lines (one per request and event), to read what reached it.
-            Action<string> log = line => { lock (_serverLog) _serverLog.Add(line); };
-            foreach (object part in new[] { _server.Operations, _server.Events, typeof(VccServer).GetField("_soap", Private).GetValue(_server) })
-                part.GetType().GetField("_log", Private).SetValue(part, log);
         }
 
         /// <summary>A recording left by a test that did not sign out goes on capturing: it ends here.</summary>
@@ -43,12 +36,6 @@ namespace Elsavel.Tests
         {
             base.Dispose();
             stopScreenRecording();
-        }
-
-        string[] serverLog(string part)
-        {
-            lock (_serverLog)
-                return _serverLog.Where(l => l.Contains(part)).ToArray();
         }
 
         /// <summary>Types the passwords into the change-password window and accepts it; the confirmation is read.</summary>
@@ -141,38 +128,6 @@ namespace Elsavel.Tests
         }
 
         [Fact]
-        public void CallHistoryListsTheDialOutsAndIsCleared()
-        {
-            Form main = openMainWindow();
-            whenShown<DialoutForm>(f =>
-            {
-                field<ComboBox>(f, "cmbMyCallerId").SelectedIndex = 0;
-                field<Control>(f, "txtDestination").Text = "5550301";
-                f.DialogResult = DialogResult.OK;
-            });
-            click(main, "btnDialout");
-            pump(TimeSpan.FromSeconds(4));
-            click(main, "btnEndCall");
-            pump(TimeSpan.FromSeconds(2));
-
-            string[] listed = null, cleared = null;
-            whenShown<OutboundCallsHistoryForm>(f =>
-            {
-                listed = rows(field<ListView>(f, "lvHistory"));
-                whenMessageBox(t => { }, DialogResult.Yes);
-                field<Button>(f, "btnClear").PerformClick();
-                cleared = rows(field<ListView>(f, "lvHistory"));
-                f.DialogResult = DialogResult.Cancel;
-            });
-            click(main, "mnuSessionOutboundCallHistory");
-
-            Assert.Single(listed);
-            Assert.EndsWith("=5550301", listed[0]);
-            Assert.Empty(cleared);
-            Assert.Empty(Globals.SettingsManager.OutboundCallsHistory);
-        }
-
-        [Fact]
         public void FloatingStatusWindowStandsInForTheMainWindowWhileItIsInactive()
         {
             Form main = openMainWindow();
@@ -199,8 +154,8 @@ namespace Elsavel.Tests
             // The heartbeat falls due (HeartbeatInterval after the last one).
             main.GetType().GetField("_lastKeepAliveAttempt", Private).SetValue(main, DateTime.MinValue);
             pump(TimeSpan.FromSeconds(2));
-            Assert.NotEmpty(serverLog("request keepAliveRequest(" + sid));
-            Assert.NotEmpty(serverLog("response keepAliveRequest(0|OK)"));
+            // The request carries the agent's status code.
+            Assert.NotEmpty(serverLog($"request keepAliveRequest({sid}|{(int)field<Elsavel.Common.CallTransferStatus>(main, "_currentInCallStatus")}|"));
         }
 
         [Fact]
@@ -327,17 +282,6 @@ namespace Elsavel.Tests
             Assert.Contains("14.7.18.1", File.ReadAllText(Path.Combine(shadow, "version.txt")));
             // The package lies over a copy of the running program.
             Assert.True(File.Exists(Path.Combine(shadow, "Elsavel.Client.Agent.exe")));
-        }
-
-        /// <summary>The sign-in window as the program shows it without credentials on its command line.</summary>
-        LoginView showSignInWindow()
-        {
-            Globals.LogonUserName = Globals.LogonPassword = Globals.LogonPhoneExt = null;
-            var login = new LoginView();
-            login.Show();
-            for (int i = 0; i < 50 && !field<Panel>(login, "pnlCredentials").Visible; i++)
-                pump(TimeSpan.FromSeconds(0.2));
-            return login;
         }
 
         static void type(Form form, string user, string password, string phoneExt)

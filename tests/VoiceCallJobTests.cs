@@ -89,6 +89,16 @@ namespace Elsavel.Tests
             Assert.Equal(new object[] { "Customer", "A-100", "Billing", "Refund", "Partial refund", "Resolved", "Refund agreed", true, "Escalation" },
                 new[] { "CallerType", "CallerTypeRefNo1", "MainSubject", "SubSubject", "SubSubjectDetail", "Resolution", "Notes", "FlagToSupervisor", "FlagToSupervisorReason" }.Select(c => d[c]));
             until(() => bob.Status == CallTransferStatus.Available);
+
+            // In History lists the call with the caller's number and name.
+            string[] history = null;
+            whenShown<OutboundCallsHistoryForm>(f =>
+            {
+                history = cells(field<ListView>(f, "lvHistory"));
+                f.Close();
+            });
+            click(main, "mnuSessionInboundCallHistory");
+            Assert.Contains("5550401 Frank Fisher", history);
         }
 
         [Fact]
@@ -128,15 +138,6 @@ namespace Elsavel.Tests
             DataRow d = stored("Dispositions", $"ItemId = '{call.Id}'");
             Assert.Equal(new object[] { "Prospect", "Order", "Call back", "Call back on Monday" }, new[] { "CallerType", "MainSubject", "Resolution", "Notes" }.Select(c => d[c]));
 
-            string[] history = null;
-            whenShown<OutboundCallsHistoryForm>(f =>
-            {
-                history = cells(field<ListView>(f, "lvHistory"));
-                f.Close();
-            });
-            click(main, "mnuSessionOutboundCallHistory");
-            Assert.Contains("5550302", history);
-
             string callerId = null, redial = null;
             whenShown<DialoutForm>(f =>
             {
@@ -148,6 +149,20 @@ namespace Elsavel.Tests
             click(main, "btnDialout");
             Assert.Equal("Example CC - 5550100", callerId);
             Assert.Equal("5550302", redial);
+
+            string[] history = null, cleared = null;
+            whenShown<OutboundCallsHistoryForm>(f =>
+            {
+                history = cells(field<ListView>(f, "lvHistory"));
+                whenMessageBox(t => { }, DialogResult.Yes);
+                field<Button>(f, "btnClear").PerformClick();
+                cleared = cells(field<ListView>(f, "lvHistory"));
+                f.Close();
+            });
+            click(main, "mnuSessionOutboundCallHistory");
+            Assert.Contains("5550302", history);
+            Assert.Empty(cleared);
+            Assert.Empty(Globals.SettingsManager.OutboundCallsHistory);
         }
 
         [Fact]

@@ -62,22 +62,7 @@ namespace Elsavel.Client.Agent
 
         public static void ExecuteApplication(string[] args)
         {
-            parseCommandLine(args);
-
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            Logging.Configure();
-
-            ResourceManager = new ResourceManager();
-            EnvironmentSettings = new EnvironmentSettings();
-            SettingsManager = new SettingsManager();
-            if (NoLocalSettings)
-                SettingsManager.HotKeys = SettingsManager.DefaultHotKeys;
-            else
-                SettingsManager.Load();
-            if (!string.IsNullOrEmpty(LogonClientId))
-                SettingsManager.AccountId = LogonClientId;
-            AgentWebServiceStub = new AgentWebServiceStub();
+            Initialize(args);
 
             DialogResult signIn;
             if (!string.IsNullOrEmpty(LogonClientId) && !string.IsNullOrEmpty(LogonUserName)
@@ -102,6 +87,30 @@ namespace Elsavel.Client.Agent
             if (signIn == DialogResult.OK)
                 RunMainWindow();
             SettingsManager.Save();
+        }
+
+        /// <summary>
+        /// The program's set-up before its first window: the command-line switches, the logging,
+        /// the strings, the settings and the web service wrapper.
+        /// </summary>
+        public static void Initialize(string[] args)
+        {
+            parseCommandLine(args);
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Logging.Configure();
+
+            ResourceManager = new ResourceManager();
+            EnvironmentSettings = new EnvironmentSettings();
+            SettingsManager = new SettingsManager();
+            if (NoLocalSettings)
+                SettingsManager.HotKeys = SettingsManager.DefaultHotKeys;
+            else
+                SettingsManager.Load();
+            if (!string.IsNullOrEmpty(LogonClientId))
+                SettingsManager.AccountId = LogonClientId;
+            AgentWebServiceStub = new AgentWebServiceStub();
         }
 
         /// <summary>
