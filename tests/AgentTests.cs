@@ -18,9 +18,10 @@ namespace Elsavel.Tests
         const string ServiceUrlSetting = "Elsavel_Client_Agent_AgentWebService_VCCAgent";
 
         [Fact]
-        public void SignInWindowSignsInWithTheCommandLineSwitches()
+        public void SignInWindowSignsInWithTheCommandLineSwitchesAndDialsTheGivenNumber()
         {
-            // The base started the program with CommandLine: bob's switches.
+            // bob's switches, as the base started the program, and a number to dial.
+            Globals.Initialize(CommandLine.Concat(new[] { "/dial:5550123" }).ToArray());
             using (var login = new LoginView())
             {
                 login.Show();
@@ -30,6 +31,13 @@ namespace Elsavel.Tests
             Assert.True(Globals.IsUserSignedIn());
             Assert.Equal("bob", Globals.AgentWebServiceStub.CurrentSession.Username);
             Assert.Single(bobsRow());
+
+            // The main window dials it once signed in, and clears it for a later sign-in.
+            Globals.MainWindow = new MainForm();
+            Globals.MainWindow.Show();
+            until(() => bob.Status == CallTransferStatus.BusyOnCall, 20);
+            Assert.Contains("\"5550123\"", serverLog("DialoutWithCLID(").Single());
+            Assert.Null(Globals.ClickToDialNumber);
         }
 
         [Fact]

@@ -161,10 +161,13 @@ namespace Elsavel.Tests
                 // A new message to agents picked from the list, confirmed as the setting asks: No keeps it, Yes sends it once.
                 Globals.SettingsManager.ConfirmBeforeSendingTextMessage = true;
                 var asked = new List<string>();
+                bool listBetweenStripAndButtons = false;
                 whenShown<SendMessageForm>(f =>
                 {
                     whenShown<SelectUsersForm>(users =>
                     {
+                        Control list = field<Control>(users, "tvUsers");
+                        listBetweenStripAndButtons = list.Top >= field<Control>(users, "tsTop").Bottom && list.Bottom <= field<Control>(users, "dialogPanel").Top;
                         field<TreeView>(users, "tvUsers").Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text.StartsWith("Carol Clark")).Checked = true;
                         accept(users);
                     });
@@ -177,6 +180,7 @@ namespace Elsavel.Tests
                 });
                 click(main, "mnuChatBroadcastMessage");
                 string got = received(carolsChannel, "Team meeting at three");
+                Assert.True(listBetweenStripAndButtons);
                 Assert.Equal(new[] { "Send this message?", "Send this message?" }, asked);
                 Assert.Single(got.Split(new[] { "Team meeting at three|Bob Baker" }, StringSplitOptions.None).Skip(1));
             }

@@ -375,7 +375,11 @@ namespace Elsavel.Tests
         [Fact]
         public void OptionsAreSavedKeptAfterRestartAndApplied()
         {
+            // The main window opens where and as large as the last run left it.
+            Globals.SettingsManager.MainWindowLocation = new System.Drawing.Point(120, 90);
+            Globals.SettingsManager.MainWindowSize = new System.Drawing.Size(500, 540);
             Form main = openMainWindow();
+            Assert.Equal(new System.Drawing.Rectangle(120, 90, 500, 540), main.Bounds);
             whenShown<OptionsForm>(f =>
             {
                 field<ImCheckBox>(f, "btnAlwaysOnTop").Checked = true;

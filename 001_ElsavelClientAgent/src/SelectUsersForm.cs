@@ -280,6 +280,8 @@ namespace Elsavel.Client.Agent
         {
             // Loading on Shown rather than Load means the dialog is already visible while the wait
             // cursor is up. Every showing asks the service again.
+            // The list goes below the strip, whose height follows its font (55 px under Mono).
+            tvUsers.SetBounds(tvUsers.Left, tsTop.Bottom, tvUsers.Width, dialogPanel.Top - tsTop.Bottom - 10);
             refreshData();
 
             base.OnShown(e);
