@@ -68,8 +68,7 @@ namespace Elsavel.Tests
         [Fact]
         public void CustomerChatPopsItsWindowAndTheChattingStatusFollows()
         {
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             _server.Commands.Execute("chat @bob Zoe Customer");
             ChatSessionThread chat = shown<ChatSessionThread>();
             until(() => bob.Status == CallTransferStatus.BusyChatting);
@@ -189,8 +188,7 @@ namespace Elsavel.Tests
         [Fact]
         public void AssignedEmailIsSuspendedResumedClassifiedQueuedAndArchived()
         {
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             _server.Commands.Execute("email @bob M1003");
             EmailViewForm viewer = shown<EmailViewForm>();
             Assert.Equal("Password reset", field<Control>(viewer, "txtSubject").Text);
@@ -243,8 +241,7 @@ namespace Elsavel.Tests
         [Fact]
         public void VoicemailPlusEmailCallsTheCallerBack()
         {
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             _server.Commands.Execute("email @bob M1004");
             EmailViewForm viewer = shown<EmailViewForm>();
             Assert.Equal("Callback number: 5550411", field<ToolStripItem>(viewer, "lblCallbackNumber").Text);
@@ -304,8 +301,7 @@ namespace Elsavel.Tests
         [Fact]
         public void CustomerJourneyFindsUpdatesRegistersCreatesAndMerges()
         {
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             _server.Commands.Execute("call @bob 5550401 1");
             var journey = field<ToolStripItem>(main, "btnCustomerJourney");
             until(() => journey.Visible);

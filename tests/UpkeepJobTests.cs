@@ -162,8 +162,7 @@ namespace Elsavel.Tests
         public void SessionIsRenewedThenTheRenewalNotified()
         {
             Globals.SettingsManager.SessionRenewalMinutes = 30;
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             string sid = Globals.AgentWebServiceStub.GetCurrentSessionId();
             Globals.AgentWebServiceStub.CurrentSession.RenewalDateUtc = DateTime.UtcNow;
             pump(TimeSpan.FromSeconds(2));
@@ -230,8 +229,7 @@ namespace Elsavel.Tests
         {
             // Calls of this account need no classification (DispositionMode 1), so the wrap-up may end at once.
             _server.Operations.Data.Tables["DispositionModes"].Select("WorkItemTypeId = 0")[0]["DispositionMode"] = 1;
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             _server.Commands.Execute("call @bob 5551234 1");
             pump(TimeSpan.FromSeconds(3));
             Assert.Single(serverLog("SOAP RegisterRecording("));
@@ -257,8 +255,7 @@ namespace Elsavel.Tests
             _server.Operations.Data.Tables["CrmConnectorSettings"].Rows.Add("WorkingDirectory", crm);
             Globals.SettingsManager.CrmType = "winBased";
             Globals.SettingsManager.CrmShell = "touch " + Path.Combine(crm, "pop-%ANI%");
-            Form main = openMainWindow();
-            click(main, "btnInCallStatusAvailable");
+            Form main = available();
             _server.Commands.Execute("call @bob 5551234 1");
             pump(TimeSpan.FromSeconds(3));
 
