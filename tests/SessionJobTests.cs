@@ -160,9 +160,12 @@ namespace Elsavel.Tests
                 // A new message to agents picked from the list, confirmed as the setting asks: No keeps it, Yes sends it once.
                 Globals.SettingsManager.ConfirmBeforeSendingTextMessage = true;
                 var asked = new List<string>();
-                bool listBetweenStripAndButtons = false;
+                bool listBetweenStripAndButtons = false, toTallEnoughForItsText = false;
                 whenShown<SendMessageForm>(f =>
                 {
+                    // Mono draws a flat button's text within 4 px of each edge, and none when a line does not fit there.
+                    ImButton to = field<ImButton>(f, "btnTo");
+                    toTallEnoughForItsText = to.Height - 8 >= TextRenderer.MeasureText(to.Text, to.Font).Height;
                     whenShown<SelectUsersForm>(users =>
                     {
                         Control list = field<Control>(users, "tvUsers");
@@ -180,6 +183,7 @@ namespace Elsavel.Tests
                 click(main, "mnuChatBroadcastMessage");
                 string got = received(carolsChannel, "Team meeting at three");
                 Assert.True(listBetweenStripAndButtons);
+                Assert.True(toTallEnoughForItsText);
                 Assert.Equal(new[] { "Send this message?", "Send this message?" }, asked);
                 Assert.Single(got.Split(new[] { "Team meeting at three|Bob Baker" }, StringSplitOptions.None).Skip(1));
             }

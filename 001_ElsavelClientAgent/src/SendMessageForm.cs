@@ -101,6 +101,7 @@ namespace Elsavel.Client.Agent
             // 
             // btnTo
             // 
+            this.btnTo.AutoSize = true;
             this.btnTo.BackColor = System.Drawing.Color.Transparent;
             this.btnTo.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnTo.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
