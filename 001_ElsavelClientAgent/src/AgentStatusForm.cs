@@ -193,9 +193,11 @@ namespace Elsavel.Client.Agent
         {
             try
             {
-                // While the floating window is allowed, closing is always cancelled, so the form
-                // stays alive to be shown again.
-                e.Cancel = Globals.SettingsManager.FloatingStatusWindowAllowed;
+                // While the floating window is allowed, closing is cancelled unless the application
+                // is exiting or Windows is shutting down, so the form stays alive to be shown again.
+                e.Cancel = Globals.SettingsManager.FloatingStatusWindowAllowed
+                    && !(e is FormClosingEventArgs fce
+                         && (fce.CloseReason == CloseReason.ApplicationExitCall || fce.CloseReason == CloseReason.WindowsShutDown));
 
                 base.OnClosing(e);
             }
