@@ -33,8 +33,8 @@ namespace Elsavel.Client.Agent.AppCode.DTOs
                 if (x != null && y == null)
                     return 1;
 
-                var val1 = _currentProperty.GetValue(x, null).ToString();
-                var val2 = _currentProperty.GetValue(y, null).ToString();
+                var val1 = _currentProperty?.GetValue(x, null)?.ToString();
+                var val2 = _currentProperty?.GetValue(y, null)?.ToString();
 
                 int result = string.Compare(val1, val2);
                 return (SortOrder == SortOrder.Ascending ? result : -result);
@@ -48,8 +48,7 @@ namespace Elsavel.Client.Agent.AppCode.DTOs
 
         public static PropertyInfo GetPhoneBookEntryPropertyInfo(string name)
         {
-            _allPorperties.TryGetValue(name, out var propInfo);
-            if (propInfo == null)
+            if (!_allPorperties.TryGetValue(name, out var propInfo))
             {
                 propInfo = _globalPhoneBookEntryType.GetProperty(name);
                 _allPorperties.Add(name, propInfo);
