@@ -313,7 +313,7 @@ namespace Elsavel.Client.Agent
                     string body = txtContent.DocumentText.Trim();
                     // DocumentText holds the whole page markup, head included, and all of it
                     // becomes the HTML body.
-                    if (string.IsNullOrEmpty(body))
+                    if (string.IsNullOrWhiteSpace(txtContent.Document?.Body?.InnerText))
                     {
                         MessageBox.Show(this, Globals.ResourceManager.GetString("Msg218"), Globals.ResourceManager.GetString("ErrorText"),
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
