@@ -157,7 +157,7 @@ namespace Elsavel.Client.Agent
 				}
 				string mailbox = entry.Mailbox;
 				// ignore the entry if it's already in the list
-				if (list.IndexOf(mailbox, StringComparison.CurrentCultureIgnoreCase) != -1)
+				if (containsMailbox(list, mailbox))
 				{
 					continue;
 				}
@@ -179,6 +179,28 @@ namespace Elsavel.Client.Agent
 				sb.Insert(0, list);
 				list = sb.ToString();
 			}
+		}
+
+		/// <summary>
+		/// Returns true when one of the separated recipients in the list has exactly this mailbox,
+		/// either bare or inside angle brackets.
+		/// </summary>
+		private static bool containsMailbox(string list, string mailbox)
+		{
+			foreach (string part in list.Split(';', ','))
+			{
+				string address = part.Trim();
+				int open = address.LastIndexOf('<');
+				if (open != -1 && address.EndsWith(">"))
+				{
+					address = address.Substring(open + 1, address.Length - open - 2).Trim();
+				}
+				if (string.Equals(address, mailbox, StringComparison.CurrentCultureIgnoreCase))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		#endregion
