@@ -55,7 +55,7 @@ namespace Elsavel.Client.Agent.Emailing
 
         public static MimePart CreateAttachmentFromFileName(string fileName)
         {
-            MimePart result = new MimePart("application", Path.GetExtension(fileName)) { Content = new MimeContent(File.OpenRead(fileName)) };
+            MimePart result = new MimePart(MimeTypes.GetMimeType(fileName)) { Content = new MimeContent(File.OpenRead(fileName)) };
             result.ContentDisposition = new ContentDisposition(ContentDisposition.Attachment);
             result.ContentTransferEncoding = ContentEncoding.Base64;
             result.FileName = Path.GetFileName(fileName);
@@ -212,8 +212,8 @@ namespace Elsavel.Client.Agent.Emailing
 
         public static byte[] GetBytesFromNewMessage(ref MimeMessage msg, int maxLineLength = 78)
         {
-            string tempMessageFile = Path.GetTempFileName() + ".eml";
-            string tempFixedFile = Path.GetTempFileName() + ".eml";
+            string tempMessageFile = Path.GetTempFileName();
+            string tempFixedFile = Path.GetTempFileName();
             try
             {
                 msg.Prepare(EncodingConstraint.EightBit, maxLineLength);
@@ -228,10 +228,13 @@ namespace Elsavel.Client.Agent.Emailing
                     int count;
                     int idx;
                     int lenToPlace;
+                    bool inHeaders = true;
 
                     while (reader.EndOfStream == false)
                     {
                         orgStr = reader.ReadLine();
+                        if (orgStr.Length == 0)
+                            inHeaders = false;
                         count = orgStr.Length;
                         if (count <= maxLineLength)
                             writer.WriteLine(orgStr);
@@ -246,7 +249,7 @@ namespace Elsavel.Client.Agent.Emailing
                             do
                             {
                                 newStr = orgStr.Substring(idx, lenToPlace);
-                                writer.WriteLine(newStr);
+                                writer.WriteLine(inHeaders && idx > 0 ? " " + newStr : newStr);
                                 idx += lenToPlace;
                                 count -= lenToPlace;
 
