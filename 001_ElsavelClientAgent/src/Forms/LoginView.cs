@@ -699,7 +699,10 @@ namespace Elsavel.Client.Agent.Forms
                 {
                     using (Stream stream = client.OpenRead(imageUrl))
                     {
-                        return Image.FromStream(stream);
+                        MemoryStream memory = new MemoryStream();
+                        stream.CopyTo(memory);
+                        memory.Position = 0;
+                        return Image.FromStream(memory);
                     }
                 }
             }
