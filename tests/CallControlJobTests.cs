@@ -98,14 +98,18 @@ namespace Elsavel.Tests
             // The caller visits the IVR for data collection and comes back: the call stays with bob.
             call = answered(main, "5550402");
             answer("Yes");
+            int presetSurvey = -1;
             transfer(main, f =>
             {
+                // The window opens on the last destination, the survey.
+                presetSurvey = field<ListBox>(f, "lbDestinationSurvey").SelectedIndex;
                 field<ImRadioButton>(f, "btnSecondLevelIvr").Checked = true;
                 field<ListBox>(f, "lbSecondLevelIvrs").SelectedIndex = 1;
                 field<CheckBox>(f, "btnIsDataCollectionIVR").Checked = true;
             });
             until(() => call.Parties.Any(p => p[2] == "Identity check"));
             Assert.Equal("connected", call.State);
+            Assert.Equal(1, presetSurvey);
 
             answer("Yes");
             transfer(main, f =>

@@ -372,6 +372,8 @@ namespace Elsavel.Client.Agent
                         this.pnlCallerId.Visible = true;
 
                         cmbTelNo.Focus();
+
+                        destinationType = DestinationType.PhoneNumber;
                         break;
                 }
                 // Stored even when the case above showed nothing, so setDestinationData still sees
@@ -450,7 +452,7 @@ namespace Elsavel.Client.Agent
 
                 for (int i = 0; i < this.lbDestinationSurvey.Items.Count; i++)
                 {
-                    Elsavel.Common.NameValuePair item = this.lbDestinationSurvey.Items[i] as Elsavel.Common.NameValuePair;
+                    Elsavel.Client.Agent.AgentWebService.NameValuePair item = this.lbDestinationSurvey.Items[i] as Elsavel.Client.Agent.AgentWebService.NameValuePair;
                     if (item != null && string.Compare(item.Value, ivrIdStr, true) == 0)
                     {
                         this.lbDestinationSurvey.SelectedIndex = i;
