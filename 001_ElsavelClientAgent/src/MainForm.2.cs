@@ -289,6 +289,21 @@ namespace Elsavel.Client.Agent
                             }
                         }
 
+                        //Alt
+                        if (e.Alt)
+                        {
+                            if (!hotKeyCommand.UseAltKey)
+                            {
+                                //Valid hot key combination not configured
+                                break;
+                            }
+                            else
+                            {
+                                e.Handled = executeHotKeyCommand(hotKeyCommand.CommandId);
+                                return;
+                            }
+                        }
+
                         //Only a character
                         if (!hotKeyCommand.UseAltKey && !hotKeyCommand.UseCtrlKey && !hotKeyCommand.UseShiftKey)
                         {
