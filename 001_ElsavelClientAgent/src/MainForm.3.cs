@@ -926,8 +926,6 @@ namespace Elsavel.Client.Agent
                             glItem.ForeColor = Globals.SettingsManager.HealthyQueueColor;
                         }
 
-                        lvQueues.Items.Add(glItem);
-
                         // Moves past the current line separator. lineEndIndex tracks line ends on
                         // its own, independent of where field parsing stopped.
                         lineStartIndex = lineEndIndex + 1;
