@@ -255,6 +255,15 @@ namespace Elsavel.Tests
             Assert.Contains("5550401", parties[0]);
             Assert.Contains("5550301", parties[1]);
 
+            // A party that has already left is not removed, and the agent is told so.
+            string[] party = call.Parties.Single();
+            call.Parties.Clear();
+            string failed = null;
+            answer("Yes", () => whenMessageBox(t => failed = t));
+            addCall.DropDownItems[1].PerformClick();
+            Assert.Equal(string.Format(Globals.ResourceManager.GetString("FmtOperationCouldNotBeCompleted"), (int)ErrorCode.RecordNotFound), failed);
+            call.Parties.Add(party);
+
             answer("Yes", () => answer("OK"));
             addCall.DropDownItems[1].PerformClick();
             Assert.Empty(call.Parties);

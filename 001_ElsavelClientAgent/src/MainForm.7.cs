@@ -427,9 +427,7 @@ namespace Elsavel.Client.Agent
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            MessageBox.Show(this, string.Format(Globals.ResourceManager.GetString("Msg309"),
-                errorCode.ToInt32().ToString()), Globals.ResourceManager.GetString("ErrorText"),
-                MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            displayOperationCouldNotBeCompletedMessage(errorCode, string.Empty);
         }
 
         /// <summary>
@@ -703,7 +701,7 @@ namespace Elsavel.Client.Agent
                         }
                         Logging.LogEvent(string.Format("{0} Successfully transferred voice call {1} to third party {2}",
                             Globals.AgentWebServiceStub.GetCurrentSessionId(), vci.CallId, dstNumber));
-                        return errorCode;
+                        return ErrorCode.NoError;
                     }
 
                 case ErrorCode.XFR_DstInboundCallsNotAllowed:
