@@ -88,7 +88,7 @@ namespace Elsavel.Client.Agent
                 }
 
                 if ((_currentInCallStatus == CallTransferStatus.BusyOnWrapUp ||
-                      _currentInCallStatus != CallTransferStatus.VoiceCallParked) &&
+                      _currentInCallStatus == CallTransferStatus.VoiceCallParked) &&
                       !isCallClassificationComplete(false))
                 {
                     return ErrorCode.AgentNotInCorrectStateForSpecifiedActivity;
