@@ -163,7 +163,7 @@ namespace Elsavel.Client.Agent
                             {
                                 // MaxValue marks a call with no recorded hold event, and then the
                                 // hold button is left as it is.
-                                if (vci2.LastHoldEventDate != DateTime.MaxValue)
+                                if (vci2.LastHoldEventDate != DateTime.MaxValue && vci2.QueueSettings != null)
                                 {
                                     int onHoldSecsThreshold = vci2.QueueSettings.SecsOnHoldThreshold;
                                     if (onHoldSecsThreshold > 0)
