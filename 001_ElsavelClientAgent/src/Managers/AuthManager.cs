@@ -526,6 +526,7 @@ namespace Elsavel.Client.Agent.Managers
             // This starting value keeps errorCode definitely assigned for the finally block; every
             // path through try or catch overwrites it.
             ErrorCode errorCode = ErrorCode.IncorrectUserNameOrPassword;
+            bool sessionOpened = false;
             try
             {
                 // Empty arguments or an existing session throw here. The catch maps these
@@ -548,6 +549,7 @@ namespace Elsavel.Client.Agent.Managers
                 }
                 else
                 {
+                    sessionOpened = true;
                     // This is set before the password check, so it is in place while the
                     // change-password dialog runs. The finally block clears it if the sign-in ends
                     // up failing.
@@ -585,6 +587,18 @@ namespace Elsavel.Client.Agent.Managers
                 errorCode = e is ElsavelException elsavelException 
                     ? elsavelException.ErrorCode 
                     : ErrorCode.IncorrectUserNameOrPassword;
+
+                if (sessionOpened && Globals.AgentWebServiceStub.CurrentSession != null)
+                {
+                    try
+                    {
+                        Globals.AgentWebServiceStub.CloseSession();
+                    }
+                    catch (Exception closeException)
+                    {
+                        Logging.LogWarning($"Could not close session for user {clientId}\\{username}@{phoneExt}. {closeException.Message}");
+                    }
+                }
 
                 if (errorCode == ErrorCode.ConflictingDeviceExt)
                 {
