@@ -261,7 +261,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.File
                     sessionid = sessionId,
                     username = username,
                     chatInfo = chatInfo,
-                    transcript = transcript,
+                    transcript = transcript != null ? transcript.ToString() : null,
                     endDate = endDateUtc,
                     duration = ((int)duration.TotalSeconds).ToString()
                 });
@@ -312,7 +312,12 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.File
                         _outgoingEventQueued.WaitOne(3000);
 
                     if (!IsStarted || !IsRunning)
+                    {
+                        string pendingEvent;
+                        while ((pendingEvent = this.readOutgoingEventsQueue()) != null)
+                            this.writeOutgoingEventToFile(_dropFolder, pendingEvent);
                         break;
+                    }
 
                     string queuedEvent = this.readOutgoingEventsQueue();
 
@@ -417,7 +422,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.File
             // This is cleared first so the loop's check exits once the signal below wakes it.
             this.IsStarted = false;
 
-            if (_outgoingEventsQueueHandler != null)
+            if (_outgoingEventsQueueHandler != null && _outgoingEventsQueueHandler.IsAlive)
             {
                 this.signalEventWaitingInQueue();
                 // The thread gets up to 5 s to finish its current write before it is aborted.
