@@ -90,8 +90,17 @@ namespace Elsavel.Client.Agent.Services
 						return -1;
 					}
 
-					// Case-insensitive substring match.
-					return fullOutput.IndexOf(url, StringComparison.OrdinalIgnoreCase) == -1 ? 0 : 1;
+					// Case-insensitive match of a whole URL ending an output line.
+					foreach (var line in fullOutput.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+					{
+						var trimmed = line.Trim();
+						var start = trimmed.Length - url.Length;
+						if (start >= 0 && trimmed.EndsWith(url, StringComparison.OrdinalIgnoreCase) && (start == 0 || char.IsWhiteSpace(trimmed[start - 1])))
+						{
+							return 1;
+						}
+					}
+					return 0;
 				}
 			}
 			catch (Exception e)
