@@ -164,6 +164,7 @@ namespace Elsavel.Client.Agent.Services
 
 				if (target.Exists)
 					target.Delete(true);
+				target.Create();
 
 				deepCopy(source, target);
 				return true;
