@@ -270,6 +270,8 @@ namespace Elsavel.Client.Agent
                         _suspendedEmailCache.Stats.TotalSuspendedEmail = _suspendedEmailCache.Data != null ?
                             _suspendedEmailCache.Data.Rows.Count : 0;
 
+                        _suspendedEmailCache.Stats.RestartedEmailsIndicator = false;
+
                         //...then stats
                         if (_suspendedEmailCache.Stats.TotalSuspendedEmail > 0)
                         {
@@ -295,12 +297,12 @@ namespace Elsavel.Client.Agent
                                     _suspendedEmailCache.Stats.MinSuspendedDateUtc = suspendedDateUtc;
 
                                 // Offset between the CTC and UTC stamps of the suspension. It is
-                                // added to the CTC due date before that date is compared with UTC
-                                // now. Example: suspended at 10:00 CTC and 08:00 UTC gives +2 h,
-                                // so a DueDateCtc of 09:00 is tested as 11:00.
+                                // subtracted from the CTC due date before that date is compared
+                                // with UTC now. Example: suspended at 10:00 CTC and 08:00 UTC gives
+                                // +2 h, so a DueDateCtc of 09:00 is tested as 07:00.
                                 emailsProcessingTime = suspendedDateCtc.Subtract(suspendedDateUtc);
 
-                                DateTime dueDateCtc = ((DateTime)item["DueDateCtc"]).Add(emailsProcessingTime);
+                                DateTime dueDateCtc = ((DateTime)item["DueDateCtc"]).Subtract(emailsProcessingTime);
                                 // Past due takes precedence over due today, so a row is counted in
                                 // at most one of the two totals. Due today means the same UTC
                                 // calendar date as now but later than now. Due dates after today
