@@ -77,7 +77,7 @@ namespace Elsavel.Client.Agent.Tcp
             try
             {
                 IPAddress ip = GetHostIp(host);
-                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                Socket socket = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 try
                 {
@@ -126,7 +126,7 @@ namespace Elsavel.Client.Agent.Tcp
                     throw new ArgumentNullException(socksHost, "No proxy address has been specified");
                 }
 
-                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(GetHostIp(socksHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 // With the 8-byte header and the terminator, a user id of up to 248 ASCII bytes
                 // fits in 257 bytes.
@@ -172,8 +172,8 @@ namespace Elsavel.Client.Agent.Tcp
                 // 8 header bytes, plus the user id, plus 1 terminator. A name "bob" gives 12
                 // bytes.
                 socket.Send(writeBuf, 8 + (string.IsNullOrEmpty(socksUserName) ? 0 : socksUserName.Length) + 1, SocketFlags.None);
-                // Only the first two reply bytes are read, and the status is the second.
-                if (socket.Receive(readBuf, 2, SocketFlags.None) < 2)
+                // The whole 8-byte reply is read, and the status is the second byte.
+                if (socket.Receive(readBuf, 8, SocketFlags.None) < 8)
                 {
                     throw new InvalidOperationException("SOCKS: Bad response received from server.");
                 }
@@ -233,7 +233,7 @@ namespace Elsavel.Client.Agent.Tcp
                     throw new ArgumentNullException(socksHost, "No proxy address has been specified");
                 }
 
-                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(GetHostIp(socksHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 byte[] readBuf = new byte[257];
                 byte[] writeBuf = new byte[257];
@@ -270,7 +270,7 @@ namespace Elsavel.Client.Agent.Tcp
                     // Method 2 was selected, so the user name and password follow, each with a
                     // one-byte length prefix.
                     len = 0;
-                    writeBuf[len++] = 5;
+                    writeBuf[len++] = 1;
                     buffer = Encoding.ASCII.GetBytes(socksUserName);
                     writeBuf[len++] = (byte)buffer.Length;
                     if (buffer.Length != 0)
@@ -306,7 +306,7 @@ namespace Elsavel.Client.Agent.Tcp
                         throw new InvalidOperationException("SOCKS: Access denied");
                     }
                 }
-                else if (readBuf[1] != 1)
+                else if (readBuf[1] != 0)
                 {
                     throw new InvalidOperationException("SOCKS: Bad response received from server");
                 }
@@ -425,7 +425,7 @@ namespace Elsavel.Client.Agent.Tcp
                 // GetBytes throws if the request exceeds 4096 bytes.
                 int len = Encoding.ASCII.GetBytes(stringBuilder.ToString(), 0, stringBuilder.Length, buffer, 0);
 
-                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(GetHostIp(proxyHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 socket.Connect(GetHostIp(proxyHost), proxyPort);
                 Logging.LogEvent(string.Format("Successfully connected to HTTP proxy {0}:{1}", proxyHost, proxyPort));
@@ -509,7 +509,7 @@ namespace Elsavel.Client.Agent.Tcp
                 byte[] buffer = new byte[4096];
                 int len = Encoding.ASCII.GetBytes(stringBuilder.ToString(), 0, stringBuilder.Length, buffer, 0);
 
-                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(GetHostIp(proxyHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                 
                 socket.Connect(GetHostIp(proxyHost), proxyPort);
                 socket.NoDelay = true;
@@ -523,7 +523,7 @@ namespace Elsavel.Client.Agent.Tcp
                 {
                     using (NegotiateStream authNegotiateStream = new NegotiateStream(networkStream, true))
                     {
-                        authNegotiateStream.BeginAuthenticateAsClient(OnAuthenticateCallBack, authNegotiateStream);
+                        authNegotiateStream.AuthenticateAsClient();
                         networkStream.Write(buffer, 0, len);
                         if (!authNegotiateStream.IsAuthenticated)
                         {
