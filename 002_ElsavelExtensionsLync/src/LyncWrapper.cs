@@ -45,8 +45,10 @@ namespace Elsavel.Extensions.Lync
                 if (_client == null)
                     return 2;
             }
+            else
+                _clientState = _client.State;
 
-            // _clientState comes from getLyncClient here and is updated later by clientChanged.
+            // _clientState is read from the client here and is updated later by clientChanged.
             // Anything other than SignedIn returns 3.
             if (_clientState != ClientState.SignedIn)
                 return 3;
