@@ -26,7 +26,7 @@ namespace Elsavel.Client.Common
             {
                 using (Stream source = assembly.GetManifestResourceStream(resourceName))
                 {
-                    using (FileStream dest = new FileStream(Path.Combine(destPah, resourceName), FileMode.CreateNew))
+                    using (FileStream dest = new FileStream(Path.Combine(destPah, resourceName), FileMode.Create))
                     {
                         int i;
                         while ((i = source.ReadByte()) != -1)
