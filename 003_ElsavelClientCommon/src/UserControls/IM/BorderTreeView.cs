@@ -20,11 +20,11 @@ namespace Elsavel.Client.Common.UserControls.IM
 
         #region Appearance
         [DefaultValue(typeof(Color), "#2d313a")]
-        public override Color ForeColor { get; set; }
+        public override Color ForeColor { get { return base.ForeColor; } set { base.ForeColor = value; } }
 
         [Browsable(true)]
         [DefaultValue(typeof(Color), "#ffffff")]
-        public override Color BackColor { get; set; }
+        public override Color BackColor { get { return base.BackColor; } set { base.BackColor = value; } }
         #endregion
 
         #region Visual Properties
