@@ -27,7 +27,7 @@ namespace Elsavel.Client.Common.UserControls.IM
         // draw it all
         protected override void OnPaint(PaintEventArgs e)
         {
-            var rect = e.ClipRectangle;
+            var rect = this.ClientRectangle;
             // Fill width scales with Value/Maximum. With a width of 200, Value 30 and Maximum 100,
             // it is 200 * 0.3 = 60 pixels.
             rect.Width = (int)(rect.Width * ((double)Value / (double)Maximum));
