@@ -218,7 +218,15 @@ namespace Elsavel.Client.Common.UserControls.IM
         {
             // Message 0x85 is the non-client paint message; the window device context is passed as
             // wParam to have the frame repainted.
-            control.SendMessage(0x85, (int)UnsafeWinNativeMethods.GetWindowDC(control.Handle), 1);
+            var windowDC = UnsafeWinNativeMethods.GetWindowDC(control.Handle);
+            try
+            {
+                control.SendMessage(0x85, (int)windowDC, 1);
+            }
+            finally
+            {
+                UnsafeWinNativeMethods.ReleaseDC(control.Handle, windowDC);
+            }
         }
 
         /// <summary>
