@@ -115,7 +115,15 @@ namespace Elsavel.Client.Extensions.Outlook
                             // than SMTP, so the SMTP address is read through its MAPI property;
                             // recipients without one are skipped rather than added with an empty
                             // address.
-                            string emailAddress = recipient.PropertyAccessor.GetProperty(PR_SMTP_ADDRESS).ToString();
+                            string emailAddress = null;
+                            try
+                            {
+                                emailAddress = recipient.PropertyAccessor.GetProperty(PR_SMTP_ADDRESS).ToString();
+                            }
+                            catch (COMException)
+                            {
+                                // The property is absent; the recipient is skipped below.
+                            }
                             if (!string.IsNullOrEmpty(emailAddress))
                             {
                                 recipients.Add(string.Format("\"{0}\" <{1}>", recipient.Name, emailAddress));
