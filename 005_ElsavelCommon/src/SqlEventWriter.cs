@@ -109,18 +109,21 @@ namespace Elsavel.Common
                     // is allowed because the monitor is reentrant.
                     conn.ConnectionString = this.ConnectionString;
                 }
-                // Open and ExecuteNonQuery run outside the lock, and their exceptions reach the
-                // caller; the using block closes the connection either way.
+                // Open runs outside the lock; the shared command is filled and executed under it.
+                // Their exceptions reach the caller; the using block closes the connection either way.
                 conn.Open();
-                _insertCmd.Connection = conn;
-                _creationDateParam.Value = entry.CreationDate;
-                _messageParam.Value = entry.Message;
-                // The entry type is sent as a single byte to match the TinyInt parameter.
-                _entryTypeParam.Value = (byte)entry.EntryType;
-                _sourceParam.Value = entry.Source;
-                _categoryParam.Value = entry.Category;
-                _eventIdParam.Value = entry.EventId;
-                _insertCmd.ExecuteNonQuery();
+                lock (_sync)
+                {
+                    _insertCmd.Connection = conn;
+                    _creationDateParam.Value = entry.CreationDate;
+                    _messageParam.Value = entry.Message;
+                    // The entry type is sent as a single byte to match the TinyInt parameter.
+                    _entryTypeParam.Value = (byte)entry.EntryType;
+                    _sourceParam.Value = entry.Source;
+                    _categoryParam.Value = entry.Category;
+                    _eventIdParam.Value = entry.EventId;
+                    _insertCmd.ExecuteNonQuery();
+                }
             }
         }
 
