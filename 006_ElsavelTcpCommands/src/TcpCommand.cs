@@ -207,9 +207,8 @@ namespace Elsavel.Tcp.Commands {
 
         private void writeToStreamWithCRC ( Stream stream ) {
             var s = ToPlainPacket ();
-            // Disposing this writer also closes the caller's stream, unlike the path without a
-            // checksum.
-            using ( var writer = new StreamWriter ( stream ) ) {
+            // leaveOpen is true so the caller's stream stays usable after the writer is disposed.
+            using ( var writer = new StreamWriter ( stream, new UTF8Encoding ( false, true ), 1024, true ) ) {
                 writer.Write ( s );
             }
         }
