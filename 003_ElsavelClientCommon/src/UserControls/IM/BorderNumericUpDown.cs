@@ -80,7 +80,7 @@ namespace Elsavel.Client.Common.UserControls.IM
         {
             // Handling WM_NCPAINT without calling base keeps the stock non-client frame from being
             // drawn over the custom border.
-            if (m.Msg == 0x0085) //WM_NCPAINT
+            if (m.Msg == UnsafeWinNativeMethods.WM_NCPAINT)
             {
                 DrawBorder(m);
             }

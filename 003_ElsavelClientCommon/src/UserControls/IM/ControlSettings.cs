@@ -221,7 +221,7 @@ namespace Elsavel.Client.Common.UserControls.IM
             var windowDC = UnsafeWinNativeMethods.GetWindowDC(control.Handle);
             try
             {
-                control.SendMessage(0x85, (int)windowDC, 1);
+                control.SendMessage(UnsafeWinNativeMethods.WM_NCPAINT, (int)windowDC, 1);
             }
             finally
             {
