@@ -14,11 +14,11 @@ namespace Elsavel.Client.Common
         /// Extracts the files from the CM package.
         /// </summary>
         /// <param name="packageFileName">Name of the package file.</param>
-        /// <param name="destPah">The dest pah.</param>
+        /// <param name="destPath">The dest path.</param>
         /// <returns>true when the files were extracted.</returns>
-        public static bool ExtractFiles(string packageFileName, string destPah)
+        public static bool ExtractFiles(string packageFileName, string destPath)
         {
-            Directory.CreateDirectory(destPah);
+            Directory.CreateDirectory(destPath);
             Assembly assembly = Assembly.LoadFile(packageFileName);
             string[] resourceNames = assembly.GetManifestResourceNames();
 
@@ -26,7 +26,7 @@ namespace Elsavel.Client.Common
             {
                 using (Stream source = assembly.GetManifestResourceStream(resourceName))
                 {
-                    using (FileStream dest = new FileStream(Path.Combine(destPah, resourceName), FileMode.Create))
+                    using (FileStream dest = new FileStream(Path.Combine(destPath, resourceName), FileMode.Create))
                     {
                         int i;
                         while ((i = source.ReadByte()) != -1)

@@ -8,7 +8,7 @@ namespace Elsavel.Client.Agent.AppCode.DTOs
     class PhoneBookEntryComparer
     {
         private static Type _globalPhoneBookEntryType = typeof(AgentWebService.GlobalPhoneBookEntry);
-        private static Dictionary<string, PropertyInfo> _allPorperties = new Dictionary<string, PropertyInfo>();
+        private static Dictionary<string, PropertyInfo> _allProperties = new Dictionary<string, PropertyInfo>();
 
         private PropertyInfo _currentProperty;
 
@@ -48,10 +48,10 @@ namespace Elsavel.Client.Agent.AppCode.DTOs
 
         public static PropertyInfo GetPhoneBookEntryPropertyInfo(string name)
         {
-            if (!_allPorperties.TryGetValue(name, out var propInfo))
+            if (!_allProperties.TryGetValue(name, out var propInfo))
             {
                 propInfo = _globalPhoneBookEntryType.GetProperty(name);
-                _allPorperties.Add(name, propInfo);
+                _allProperties.Add(name, propInfo);
             }
 
             return propInfo;
