@@ -283,7 +283,7 @@ internal partial class MainForm : LocalizableForm
                         $"{Globals.AgentWebServiceStub.GetCurrentSessionId()} Aborting warm transfer to {dstNumber}");
                     var result =
                         vci.Direction == VoiceCallDirection.Inbound
-                        && !(!string.IsNullOrEmpty(vci.QueueName) && vci.QueueName.Equals("Outbound call", StringComparison.InvariantCultureIgnoreCase))
+                        && (string.IsNullOrEmpty(vci.QueueName) || !vci.QueueName.Equals("Outbound call", StringComparison.InvariantCultureIgnoreCase))
                         ? Globals.AgentWebServiceStub.ForwardInboundCallToThirdPartyWithCLID(
                             vci.CallId, dialString, orgName, orgNumber, CallTransferMode.ControlledAbort, msTimeout)
                         : Globals.AgentWebServiceStub.ForwardOutboundCallToThirdPartyWithCLID(

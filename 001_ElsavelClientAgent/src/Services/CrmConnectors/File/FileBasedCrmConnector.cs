@@ -261,7 +261,7 @@ namespace Elsavel.Client.Agent.Services.CrmConnectors.File
                     sessionid = sessionId,
                     username = username,
                     chatInfo = chatInfo,
-                    transcript = transcript != null ? transcript.ToString() : null,
+                    transcript = transcript?.ToString(),
                     endDate = endDateUtc,
                     duration = ((int)duration.TotalSeconds).ToString()
                 });
