@@ -681,7 +681,7 @@ namespace Elsavel.Client.Agent
                             catch (Exception getSettingsError)
                             {
                                 Logging.LogEvent(string.Format("{0} Error getting settings for OVQ {1}",
-                                    Globals.AgentWebServiceStub.GetCurrentSessionId(), ((int)0).ToString()), getSettingsError);
+                                    Globals.AgentWebServiceStub.GetCurrentSessionId(), 0), getSettingsError);
 
                                 // The Lazy caches this null, so a failed settings fetch is not
                                 // retried for this dialout. Callers of QueueSettings must handle

@@ -98,7 +98,7 @@ namespace Elsavel.Client.Agent
                             }
                             else
                             {
-                                MessageBox.Show((IWin32Window)this, 
+                                MessageBox.Show(this, 
                                     Globals.ResourceManager.GetString("Msg148"), 
                                     Globals.ResourceManager.GetString("ErrorText"), 
                                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -116,7 +116,7 @@ namespace Elsavel.Client.Agent
                 Logging.LogEvent(string.Format("{0} Error updating outbound call classification information.",
                     Globals.AgentWebServiceStub.GetCurrentSessionId()), ex);
 
-                MessageBox.Show((IWin32Window)this, 
+                MessageBox.Show(this, 
                     Globals.ResourceManager.GetString("Msg148"),
                     Globals.ResourceManager.GetString("ErrorText"),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -166,7 +166,7 @@ namespace Elsavel.Client.Agent
             VoiceCallInformation vci = GetCurrentVoiceCallInformation();
             if (vci == null || this._currentInCallStatus != CallTransferStatus.OutboundCallTransferInProgress)
             {
-                MessageBox.Show((IWin32Window)this, Globals.ResourceManager.GetString("Msg189"),
+                MessageBox.Show(this, Globals.ResourceManager.GetString("Msg189"),
                     Globals.ResourceManager.GetString("ErrorText"),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -392,7 +392,7 @@ namespace Elsavel.Client.Agent
                 {
                     return;
                 }
-                if (MessageBox.Show((IWin32Window)this, item.Text + "?",
+                if (MessageBox.Show(this, item.Text + "?",
                     Globals.ResourceManager.GetString("ConfirmationText"),
                     MessageBoxButtons.YesNo, 
                     MessageBoxIcon.Question) != DialogResult.Yes)
@@ -494,7 +494,7 @@ namespace Elsavel.Client.Agent
             {
                 case ErrorCode.XFR_DstInboundCallsNotAllowed:
                     {
-                        MessageBox.Show((IWin32Window)this, Globals.ResourceManager.GetString("Msg192"),
+                        MessageBox.Show(this, Globals.ResourceManager.GetString("Msg192"),
                             Globals.ResourceManager.GetString("ErrorText"),
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         break;
@@ -504,14 +504,14 @@ namespace Elsavel.Client.Agent
                         // The no-answer message differs for queues and for other destinations.
                         if (destinationType == ForwardCallForm.DestinationType.Queue)
                         {
-                            MessageBox.Show((IWin32Window)this, Globals.ResourceManager.GetString("Msg152"),
+                            MessageBox.Show(this, Globals.ResourceManager.GetString("Msg152"),
                                 Globals.ResourceManager.GetString("ErrorText"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                             break;
                         }
                         else
                         {
-                            MessageBox.Show((IWin32Window)this, Globals.ResourceManager.GetString("Msg153"),
+                            MessageBox.Show(this, Globals.ResourceManager.GetString("Msg153"),
                                 Globals.ResourceManager.GetString("ErrorText"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                             break;
@@ -519,7 +519,7 @@ namespace Elsavel.Client.Agent
                     }
                 case ErrorCode.AGW_AgentNotDialing:
                     {
-                        MessageBox.Show((IWin32Window)this, 
+                        MessageBox.Show(this, 
                             Globals.ResourceManager.GetString("Msg191"),
                             Globals.ResourceManager.GetString("ErrorText"),
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -527,7 +527,7 @@ namespace Elsavel.Client.Agent
                     }
                 case ErrorCode.AGW_NoSuchQueue:
                     {
-                        MessageBox.Show((IWin32Window)this, 
+                        MessageBox.Show(this, 
                             Globals.ResourceManager.GetString("Msg190"),
                             Globals.ResourceManager.GetString("ErrorText"),
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
