@@ -126,7 +126,8 @@ namespace Elsavel.Client.Agent.Tcp
                     throw new ArgumentNullException(socksHost, "No proxy address has been specified");
                 }
 
-                socket = new Socket(GetHostIp(socksHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                IPAddress proxyIp = GetHostIp(socksHost);
+                socket = new Socket(proxyIp.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 // With the 8-byte header and the terminator, a user id of up to 248 ASCII bytes
                 // fits in 257 bytes.
@@ -163,7 +164,7 @@ namespace Elsavel.Client.Agent.Tcp
                     writeBuf[8] = 0;
                 }
 
-                socket.Connect(GetHostIp(socksHost), socksPort);
+                socket.Connect(proxyIp, socksPort);
                 Logging.LogEvent(string.Format("Successfully connected to SOCKS proxy {0}:{1} ver{2}", socksHost, socksPort, 4));
                 socket.NoDelay = true;
 
@@ -233,7 +234,8 @@ namespace Elsavel.Client.Agent.Tcp
                     throw new ArgumentNullException(socksHost, "No proxy address has been specified");
                 }
 
-                socket = new Socket(GetHostIp(socksHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                IPAddress proxyIp = GetHostIp(socksHost);
+                socket = new Socket(proxyIp.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 byte[] readBuf = new byte[257];
                 byte[] writeBuf = new byte[257];
@@ -245,7 +247,7 @@ namespace Elsavel.Client.Agent.Tcp
                 writeBuf[len++] = 0;
                 writeBuf[len++] = 2;
 
-                socket.Connect(GetHostIp(socksHost), socksPort);
+                socket.Connect(proxyIp, socksPort);
                 Logging.LogEvent(string.Format("Successfully connected to SOCKS proxy {0}:{1} ver{2}", socksHost, socksPort, 5));
                 socket.NoDelay = true;
 
@@ -425,9 +427,10 @@ namespace Elsavel.Client.Agent.Tcp
                 // GetBytes throws if the request exceeds 4096 bytes.
                 int len = Encoding.ASCII.GetBytes(stringBuilder.ToString(), 0, stringBuilder.Length, buffer, 0);
 
-                socket = new Socket(GetHostIp(proxyHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                IPAddress proxyIp = GetHostIp(proxyHost);
+                socket = new Socket(proxyIp.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
-                socket.Connect(GetHostIp(proxyHost), proxyPort);
+                socket.Connect(proxyIp, proxyPort);
                 Logging.LogEvent(string.Format("Successfully connected to HTTP proxy {0}:{1}", proxyHost, proxyPort));
                 socket.NoDelay = true;
 
@@ -509,9 +512,10 @@ namespace Elsavel.Client.Agent.Tcp
                 byte[] buffer = new byte[4096];
                 int len = Encoding.ASCII.GetBytes(stringBuilder.ToString(), 0, stringBuilder.Length, buffer, 0);
 
-                socket = new Socket(GetHostIp(proxyHost).AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                IPAddress proxyIp = GetHostIp(proxyHost);
+                socket = new Socket(proxyIp.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                 
-                socket.Connect(GetHostIp(proxyHost), proxyPort);
+                socket.Connect(proxyIp, proxyPort);
                 socket.NoDelay = true;
                 // A zero linger time makes Close reset the connection and drop unsent data instead
                 // of waiting.
