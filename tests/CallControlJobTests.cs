@@ -329,7 +329,11 @@ namespace Elsavel.Tests
                 until(() => bob.Status == CallTransferStatus.BusyOnCall && lastCall.State == "connected");
                 Assert.Equal("5550123", lastCall.DstNumber);
                 Assert.Contains("LINECALLSTATE_IDLE", exchange("Action: Hangup\nChannel: SIP/CCA_Phone_Ext\n\n", "Channel Hungup"));
+                // An <Exten> on the last line is read too; this one is refused, as a call is up.
+                Assert.Contains("Request rejected by CCA", exchange("Action: Originate\nChannel: SIP/5550124\nExten: 5550124\n\n", "Originate failed"));
             }
+            // Only this machine's own programs reach the server.
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.2", 5038).Dispose());
         }
 
         [Fact]

@@ -72,7 +72,7 @@ namespace Elsavel.Client.Agent.Tapi
 
             try
             {
-                TcpListener listener = new TcpListener(new IPEndPoint(IPAddress.Any, 5038));
+                TcpListener listener = new TcpListener(new IPEndPoint(IPAddress.Loopback, 5038));
                 Logging.LogEvent("TAPI: Listener started");
                 listener.Start();
 
@@ -356,7 +356,9 @@ namespace Elsavel.Client.Agent.Tapi
 
             pos += 7; // Length of "Exten: ";
             ci.CreateUniqueId();
-            string destination = command.Substring(pos, command.IndexOf('\r', pos) - pos);
+            // <Exten> may be the last line, which has no "\r" after it once the blank line is cut off.
+            int end = command.IndexOf('\r', pos);
+            string destination = end < 0 ? command.Substring(pos) : command.Substring(pos, end - pos);
 
             bool abort;
             this.raiseOnOriginate(ci.Id, destination, String.Empty, String.Empty, out abort);
