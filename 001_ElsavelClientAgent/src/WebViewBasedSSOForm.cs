@@ -1,6 +1,7 @@
 namespace Elsavel.Client.Agent
 {
     using Microsoft.Web.WebView2.Core;
+    using Microsoft.Web.WebView2.WinForms;
     using System;
     using System.Windows.Forms;
     using Elsavel.Common;
@@ -25,10 +26,12 @@ namespace Elsavel.Client.Agent
             }
             else
             {
-                // The environment is built synchronously so that it exists before
-                // EnsureCoreWebView2Async is called.
-                CoreWebView2Environment cwv2env = CoreWebView2Environment.CreateAsync(string.Empty, UserDataFolder, new CoreWebView2EnvironmentOptions(null, null, null, false)).GetAwaiter().GetResult();
-                browserControl.EnsureCoreWebView2Async(cwv2env);
+                // A missing runtime throws here, as the caller expects. The control builds the environment
+                // in this user data folder when EnsureCoreWebView2Async runs; blocking here on
+                // CoreWebView2Environment.CreateAsync would hang the UI thread that completes it.
+                CoreWebView2Environment.GetAvailableBrowserVersionString(string.Empty);
+                browserControl.CreationProperties = new CoreWebView2CreationProperties { UserDataFolder = UserDataFolder };
+                browserControl.EnsureCoreWebView2Async(null);
             }
 
             browserControl.NavigationCompleted += (sender, e) =>
